@@ -33,16 +33,6 @@ namespace MultiChannelAnemomaster
         private static float frameLeftUpX = 81f;
         private static float frameLeftUpY = 33f;
 
-        struct RS485_Setting
-        {
-            public int BaudRate;
-            public int DataBits;
-            public int Parity;
-            public int StopBits;
-            public int Handshake;
-            public int Encode;
-        };
-
         /// <summary>
         /// デバッグ用の接続設定を生成
         /// </summary>

@@ -230,9 +230,9 @@ namespace MultiChannelAnemomaster
                     Ave[m, n] = new double[MEASUREMENT_KIND];
                     Dev[m, n] = new double[MEASUREMENT_KIND];
                     Sig[m, n] = new double[MEASUREMENT_KIND];
-                    VList[m, n] = new double[DataConfig.dc_SamplingNumber];
-                    TList[m, n] = new double[DataConfig.dc_SamplingNumber];
-                    HList[m, n] = new double[DataConfig.dc_SamplingNumber];
+                    VList[m, n] = new double[(int)DataConfig.dc_SamplingNumber];
+                    TList[m, n] = new double[(int)DataConfig.dc_SamplingNumber];
+                    HList[m, n] = new double[(int)DataConfig.dc_SamplingNumber];
                     CalcuVList[m, n] = new List<double>();
                     CalcuTList[m, n] = new List<double>();
                     CalcuHList[m, n] = new List<double>();
@@ -708,9 +708,9 @@ namespace MultiChannelAnemomaster
                     Ave[y, i] = new double[MEASUREMENT_KIND];
                     Dev[y, i] = new double[MEASUREMENT_KIND];
                     Sig[y, i] = new double[MEASUREMENT_KIND];
-                    VList[y, i] = new double[DataConfig.dc_SamplingNumber];
-                    TList[y, i] = new double[DataConfig.dc_SamplingNumber];
-                    HList[y, i] = new double[DataConfig.dc_SamplingNumber];
+                    VList[y, i] = new double[(int)DataConfig.dc_SamplingNumber];
+                    TList[y, i] = new double[(int)DataConfig.dc_SamplingNumber];
+                    HList[y, i] = new double[(int)DataConfig.dc_SamplingNumber];
                     CalcuVList[y, i] = new List<double>();
                     CalcuTList[y, i] = new List<double>();
                     CalcuHList[y, i] = new List<double>();

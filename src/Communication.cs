@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO.Ports;
+using System.Text;
+
+namespace RSCommunication
+{
+    /// <summary>
+    /// シリアル(USB)通信。受信したバイト列を0xAA～0xABのフレームに切り分けてRcvData_Listに入れる
+    /// </summary>
+    public class Communication
+    {
+        public enum DATA_TYPE : byte
+        {
+            UNIT_INFO = 0x40,
+            ASSIGN_PROBE = 0x41,
+            MEASUREMENT_CH = 0x48,
+            MEASUREMENT = 0x5A,
+        }
+
+        public BlockingCollection<byte[]> RcvData_List = new BlockingCollection<byte[]>();
+        public bool ReadFlg = false;
+
+        private SerialPort port = new SerialPort();
+        private List<byte> RcvData_Array = new List<byte>();
+        private bool RcvData_Flg = false;
+
+        public void CommCheck(ref string[] portname)
+        {
+            portname = SerialPort.GetPortNames();
+        }
+
+        public void SerialSetting(string name, int baudRate, int dataBits, int parity, int stopBits, int handshake, int encode)
+        {
+            SerialClose();
+            port.PortName = name;
+            port.BaudRate = baudRate;
+            port.DataBits = dataBits;
+            port.Parity = (Parity)parity;
+            port.StopBits = (StopBits)stopBits;
+            port.Handshake = (Handshake)handshake;
+            port.Encoding = encode == 0 ? Encoding.ASCII : Encoding.GetEncoding(encode);
+        }
+
+        public bool SerialOpen()
+        {
+            try
+            {
+                SerialClose();
+                port.DataReceived -= Port_DataReceived;
+                port.DataReceived += Port_DataReceived;
+                RcvData_Array.Clear();
+                RcvData_Flg = false;
+                port.Open();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                DataConfig.WriteLineFunc(ex.Message);
+                return false;
+            }
+        }
+
+        public void SerialClose()
+        {
+            try
+            {
+                if (port.IsOpen) port.Close();
+            }
+            catch (Exception ex)
+            {
+                DataConfig.WriteLineFunc(ex.Message);
+            }
+        }
+
+        public bool SerialWrite(byte[] data)
+        {
+            ReadFlg = false;
+            try
+            {
+                if (!port.IsOpen) return false;
+                port.Write(data, 0, data.Length);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                DataConfig.WriteLineFunc(ex.Message);
+                return false;
+            }
+        }
+
+        private void Port_DataReceived(object sender, SerialDataReceivedEventArgs e)
+        {
+            try
+            {
+                byte[] buf = new byte[port.BytesToRead];
+                int len = port.Read(buf, 0, buf.Length);
+                for (int i = 0; i < len; i++)
+                {
+                    if (buf[i] == 0xAA) { RcvData_Flg = true; RcvData_Array.Clear(); }
+                    if (!RcvData_Flg) continue;
+                    RcvData_Array.Add(buf[i]);
+                    if (buf[i] == 0xAB)
+                    {
+                        RcvData_List.TryAdd(RcvData_Array.ToArray());
+                        RcvData_Array.Clear();
+                        RcvData_Flg = false;
+                        ReadFlg = true;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                DataConfig.WriteLineFunc(ex.Message);
+            }
+        }
+    }
+}
