@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MultiChannelAnemomaster;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Drives the program's forms on the test thread, as a user would.</summary>
+static class Ui
+{
+    const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+    public static T Get<T>(object o, string name)
+    {
+        Type t = o as Type ?? o.GetType();
+        FieldInfo f = t.GetField(name, Any);
+        return f != null ? (T)f.GetValue(o is Type ? null : o) : (T)t.GetProperty(name, Any).GetValue(o);
+    }
+
+    public static object Call(object o, string name, params object[] args)
+    {
+        return o.GetType().GetMethod(name, Any).Invoke(o, args);
+    }
+
+    public static bool WaitFor(Func<bool> done, int ms = 15000)
+    {
+        var sw = Stopwatch.StartNew();
+        while (sw.ElapsedMilliseconds < ms)
+        {
+            Application.DoEvents();
+            if (done()) return true;
+            Thread.Sleep(10);
+        }
+        return done();
+    }
+
+    /// <summary>Answers every message box or dialog whose title is given, and records its text.</summary>
+    public static List<string> Answer(string title, DialogResult answer)
+    {
+        var seen = new List<string>();
+        var timer = new System.Windows.Forms.Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (f.Text != title || !f.Visible) continue;
+                seen.Add(string.Join("\n", f.Controls.Cast<Control>().Select(c => c.Text)));
+                f.DialogResult = answer;
+                f.Close();
+            }
+        };
+        timer.Start();
+        return seen;
+    }
+
+    public static FormMeasure Start(bool demo)
+    {
+        // Every form test starts with no saved settings (test.runsettings gives the host its own home).
+        Assert.Equal("/tmp/anemo-test-home", Environment.GetEnvironmentVariable("HOME"));
+        Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\MultiChannelAnemomasterPRO", false);
+        var form = new FormMeasure();
+        DataConfig.flg_DemoMode = demo;
+        form.Show();
+        return form;
+    }
+
+    public static void Stop(FormMeasure form)
+    {
+        form.Close();
+        form.Dispose();
+        DataConfig.flg_DemoMode = false;
+        DataConfig.flg_Connection = false;
+    }
+}
