@@ -48,8 +48,9 @@ static class Ui
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (f.Text != title || !f.Visible) continue;
-                seen.Add(string.Join("\n", f.Controls.Cast<Control>().Select(c => c.Text)));
+                if (f.Text != title || !f.Visible || f is FormMeasure) continue;
+                FieldInfo text = f.GetType().GetField("msgbox_text", Any);   // Mono's message box
+                seen.Add(text != null ? (string)text.GetValue(f) : string.Join("\n", f.Controls.Cast<Control>().Select(c => c.Text)));
                 f.DialogResult = answer;
                 f.Close();
             }
@@ -58,13 +59,25 @@ static class Ui
         return seen;
     }
 
-    public static FormMeasure Start(bool demo)
+    /// <summary>The main window over LAN, pointed at the device stand-in on this machine.</summary>
+    public static FormMeasure StartLan(int port)
+    {
+        return Start(false, () =>
+        {
+            DataConfig.flg_ComSet = false;
+            DataConfig.DC_LAN_IpAddress = "127.0.0.1";
+            DataConfig.DC_LAN_Port = port.ToString();
+        });
+    }
+
+    public static FormMeasure Start(bool demo, Action settings = null)
     {
         // Every form test starts with no saved settings (test.runsettings gives the host its own home).
         Assert.Equal("/tmp/anemo-test-home", Environment.GetEnvironmentVariable("HOME"));
         Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\MultiChannelAnemomasterPRO", false);
         var form = new FormMeasure();
         DataConfig.flg_DemoMode = demo;
+        settings?.Invoke();
         form.Show();
         return form;
     }
