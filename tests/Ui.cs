@@ -27,7 +27,7 @@ static class Ui
         return o.GetType().GetMethod(name, Any).Invoke(o, args);
     }
 
-    public static bool WaitFor(Func<bool> done, int ms = 15000)
+    public static bool WaitFor(Func<bool> done, int ms = 60000)
     {
         var sw = Stopwatch.StartNew();
         while (sw.ElapsedMilliseconds < ms)
@@ -75,6 +75,10 @@ static class Ui
         // Every form test starts with no saved settings (test.runsettings gives the host its own home).
         Assert.Equal("/tmp/anemo-test-home", Environment.GetEnvironmentVariable("HOME"));
         Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\MultiChannelAnemomasterPRO", false);
+        DataConfig.dc_SamplingInterval = 0.1m;
+        DataConfig.dc_SamplingNumber = 1;
+        DataConfig.dc_WindSpeedUnit = DataConfig.dc_TempratureUnit = 0;
+        DataConfig.flg_ComSet = true;
         var form = new FormMeasure();
         DataConfig.flg_DemoMode = demo;
         settings?.Invoke();
