@@ -42,17 +42,23 @@ static class Ui
     /// <summary>Answers every message box or dialog whose title is given, and records its text.</summary>
     public static List<string> Answer(string title, DialogResult answer)
     {
+        return When(title, f => { f.DialogResult = answer; f.Close(); });
+    }
+
+    /// <summary>Acts on every window with the given title once it opens (modal ones too), recording its text.</summary>
+    public static List<string> When(string title, Action<Form> act)
+    {
         var seen = new List<string>();
+        var done = new HashSet<Form>();
         var timer = new System.Windows.Forms.Timer { Interval = 50 };
         timer.Tick += (s, e) =>
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (f.Text != title || !f.Visible || f is FormMeasure) continue;
+                if (f.Text != title || !f.Visible || f is FormMeasure || !done.Add(f)) continue;
                 FieldInfo text = f.GetType().GetField("msgbox_text", Any);   // Mono's message box
                 seen.Add(text != null ? (string)text.GetValue(f) : string.Join("\n", f.Controls.Cast<Control>().Select(c => c.Text)));
-                f.DialogResult = answer;
-                f.Close();
+                act(f);
             }
         };
         timer.Start();
