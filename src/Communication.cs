@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO.Ports;
 using System.Text;
+using System.Threading;
 
 namespace RSCommunication
 {
@@ -23,6 +24,7 @@ namespace RSCommunication
         public bool ReadFlg = false;
 
         private SerialPort port = new SerialPort();
+        private Thread reader;
         private List<byte> RcvData_Array = new List<byte>();
         private bool RcvData_Flg = false;
 
@@ -48,11 +50,13 @@ namespace RSCommunication
             try
             {
                 SerialClose();
-                port.DataReceived -= Port_DataReceived;
-                port.DataReceived += Port_DataReceived;
                 RcvData_Array.Clear();
                 RcvData_Flg = false;
+                port.ReadTimeout = 100;
                 port.Open();
+                // 受信スレッド（Monoでは DataReceived が発生しないため読み込みを回す）
+                reader = new Thread(ReadLoop) { IsBackground = true };
+                reader.Start();
                 return true;
             }
             catch (Exception ex)
@@ -67,6 +71,7 @@ namespace RSCommunication
             try
             {
                 if (port.IsOpen) port.Close();
+                reader?.Join(1000);
             }
             catch (Exception ex)
             {
@@ -90,12 +95,25 @@ namespace RSCommunication
             }
         }
 
-        private void Port_DataReceived(object sender, SerialDataReceivedEventArgs e)
+        private void ReadLoop()
         {
-            try
+            byte[] buf = new byte[4096];
+            while (port.IsOpen)
             {
-                byte[] buf = new byte[port.BytesToRead];
-                int len = port.Read(buf, 0, buf.Length);
+                int len;
+                try
+                {
+                    len = port.Read(buf, 0, buf.Length);
+                }
+                catch (TimeoutException)
+                {
+                    continue;
+                }
+                catch (Exception ex)
+                {
+                    DataConfig.WriteLineFunc(ex.Message);
+                    return;
+                }
                 for (int i = 0; i < len; i++)
                 {
                     if (buf[i] == 0xAA) { RcvData_Flg = true; RcvData_Array.Clear(); }
@@ -109,10 +127,6 @@ namespace RSCommunication
                         ReadFlg = true;
                     }
                 }
-            }
-            catch (Exception ex)
-            {
-                DataConfig.WriteLineFunc(ex.Message);
             }
         }
     }

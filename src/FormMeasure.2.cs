@@ -1039,12 +1039,12 @@ namespace MultiChannelAnemomaster
                 string fullname = DataConfig.File_Directory + "\\" + fname;
 
                 CultureInfo ci = System.Threading.Thread.CurrentThread.CurrentCulture;
-                // An existing file is overwritten. Rows are formatted by LinearData using the
-                // current thread culture.
+                // An existing file is overwritten. Rows are formatted by LinearData (time series)
+                // or StatisticsData, as chosen in CheckSaveForm, using the current thread culture.
                 using (System.IO.StreamWriter sw = new System.IO.StreamWriter(fullname + ".csv", false, Encoding.GetEncoding("utf-8")))
                 {
                     List<string> document = new List<string>();
-                    document = LinearData(ci);
+                    document = CheckSaveForm.ShowMiniForm() == 2 ? StatisticsData(ci) : LinearData(ci);
                     for (int i = 0; i < document.Count; i++)
                     {
                         sw.Write(document[i]);

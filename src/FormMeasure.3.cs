@@ -751,9 +751,7 @@ namespace MultiChannelAnemomaster
                         else if (i == 1 && ckb_T.Checked )         //赤
                         {
                             Xtext = "T";
-                            // The temperature unit follows the wind speed unit: FPM selects °F,
-                            // anything else °C.
-                            if (DataConfig.dc_WindSpeedUnit == (byte)DataConfig.MeasureUnitW.FPM)//単位0がmps 1がFPM
+                            if (DataConfig.dc_TempratureUnit == 1)//単位0が℃ 1が℉
                             {
                                 Xtext += "(゜F)";
                             }

@@ -59,8 +59,8 @@ public class LanTests
         var device = new Device();
         int port = device.Start(0);
         device.Stop();
-        var shown = Ui.Answer(Resources.AppTitle, DialogResult.OK);
         var form = Ui.StartLan(port);
+        var shown = Ui.Answer(Resources.AppTitle, DialogResult.OK);
         try
         {
             Assert.True(Ui.WaitFor(() => shown.Count > 0 && form.Cursor == Cursors.Default, 30000));

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -15,10 +16,17 @@ static class Ui
 {
     const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
+    static Ui()
+    {
+        // A dialog that no test answers would block the run: end it instead.
+        new Thread(() => { Thread.Sleep(TimeSpan.FromMinutes(25)); Environment.Exit(3); }) { IsBackground = true }.Start();
+    }
+
     public static T Get<T>(object o, string name)
     {
         Type t = o as Type ?? o.GetType();
         FieldInfo f = t.GetField(name, Any);
+        for (Type b = t.BaseType; f == null && b != null; b = b.BaseType) f = b.GetField(name, Any);
         return f != null ? (T)f.GetValue(o is Type ? null : o) : (T)t.GetProperty(name, Any).GetValue(o);
     }
 
@@ -39,18 +47,21 @@ static class Ui
         return done();
     }
 
-    /// <summary>Answers every message box or dialog whose title is given, and records its text.</summary>
+    static readonly List<System.Windows.Forms.Timer> Pending = new List<System.Windows.Forms.Timer>();
+
+    /// <summary>Answers the next message box or dialog whose title is given, and records its text.</summary>
     public static List<string> Answer(string title, DialogResult answer)
     {
         return When(title, f => { f.DialogResult = answer; f.Close(); });
     }
 
-    /// <summary>Acts on every window with the given title once it opens (modal ones too), recording its text.</summary>
+    /// <summary>Acts on the next window with the given title once it opens (modal ones too), recording its text.</summary>
     public static List<string> When(string title, Action<Form> act)
     {
         var seen = new List<string>();
         var done = new HashSet<Form>();
         var timer = new System.Windows.Forms.Timer { Interval = 50 };
+        Pending.Add(timer);
         timer.Tick += (s, e) =>
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
@@ -58,11 +69,23 @@ static class Ui
                 if (f.Text != title || !f.Visible || f is FormMeasure || !done.Add(f)) continue;
                 FieldInfo text = f.GetType().GetField("msgbox_text", Any);   // Mono's message box
                 seen.Add(text != null ? (string)text.GetValue(f) : string.Join("\n", f.Controls.Cast<Control>().Select(c => c.Text)));
+                timer.Stop();
                 act(f);
             }
         };
         timer.Start();
         return seen;
+    }
+
+    /// <summary>Types a path into the file dialog with the given title and confirms it.</summary>
+    public static List<string> ChooseFile(string title, string path)
+    {
+        return When(title, f =>
+        {
+            object dialog = Get<object>(f, "owner");
+            Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
+            Get<Button>(dialog, "openSaveButton").PerformClick();
+        });
     }
 
     /// <summary>The main window over LAN, pointed at the device stand-in on this machine.</summary>
@@ -76,8 +99,20 @@ static class Ui
         });
     }
 
+    /// <summary>The main window over USB, the device stand-in on a pseudo-terminal named like a USB serial port.</summary>
+    public static FormMeasure StartUsb(int port, out Process cable)
+    {
+        string link = "/dev/ttyUSB" + (40 + port % 50);
+        cable = Process.Start(new ProcessStartInfo("socat", "pty,link=" + link + ",raw,echo=0 tcp:127.0.0.1:" + port) { UseShellExecute = false });
+        Assert.True(WaitFor(() => File.Exists(link), 5000));
+        DataConfig.DC_USB_Port = "";
+        return Start(false, () => DataConfig.flg_ComSet = true);
+    }
+
     public static FormMeasure Start(bool demo, Action settings = null)
     {
+        Pending.ForEach(t => t.Stop());
+        Pending.Clear();
         // Every form test starts with no saved settings (test.runsettings gives the host its own home).
         Assert.Equal("/tmp/anemo-test-home", Environment.GetEnvironmentVariable("HOME"));
         Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\MultiChannelAnemomasterPRO", false);

@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MultiChannelAnemomaster;
+using MultiChannelAnemomaster.Properties;
+using Xunit;
+
+public class FileTests
+{
+    static readonly string Dir = Path.Combine(Path.GetTempPath(), "anemo-files-" + Guid.NewGuid().ToString("N"));
+
+    static FormMeasure Measured()
+    {
+        Directory.CreateDirectory(Dir);
+        var form = Ui.Start(demo: true);
+        Assert.True(Ui.WaitFor(() => DataConfig.flg_Connection));
+        DataConfig.dc_SamplingNumber = 3;
+        Ui.Answer(Resources.MSG_START_CHECK_TITLE, DialogResult.Yes);
+        Ui.Get<Button>(form, "btn_StartStop").PerformClick();
+        Assert.True(Ui.WaitFor(() => Ui.Get<bool>(form, "flg_Measure")));
+        Assert.True(Ui.WaitFor(() => !Ui.Get<bool>(form, "flg_Measure") && form.Enabled));
+        return form;
+    }
+
+    static void Save(FormMeasure form, string name, string choice)
+    {
+        Ui.ChooseFile(Resources.FILE_SAVE, Path.Combine(Dir, name));
+        var asked = Ui.When("保存", f => Ui.Get<Button>(f, choice).PerformClick());
+        Ui.Call(form, "Tsm_FileSave_Click", null, null);
+        Assert.Single(asked);
+    }
+
+    static string Cell(FormMeasure form, int grid, int row) =>
+        (string)Ui.Get<DataGridView[]>(form, "dataGridView")[grid].Rows[row].Cells[1].Value;
+
+    [Fact]
+    public void SavedTimeSeriesOpensWithTheSameValues()
+    {
+        var form = Measured();
+        try
+        {
+            Save(form, "series", "btn_Linear");
+            string[] lines = File.ReadAllLines(Path.Combine(Dir, "series.csv"));
+            Assert.StartsWith("Start", lines[0].TrimStart('\uFEFF'));
+            string[] last = lines.Last().Split(',');
+
+            Ui.Call(form, "Tsm_FileNew_Click", null, null);
+            Assert.Equal(0, Ui.Get<int>(form, "Numbering"));
+
+            Ui.ChooseFile(Resources.FILE_OPEN, Path.Combine(Dir, "series.csv"));
+            Ui.Call(form, "Tsm_FileOpen_Click", null, null);
+            Assert.True(Ui.WaitFor(() => form.Cursor == Cursors.Default));
+            Assert.Contains("series.csv", form.Text);
+            Assert.Equal(3, Ui.Get<int>(form, "Numbering"));
+            Assert.Equal(new[] { "HUB 01", "HUB 02", "HUB 03" }, Ui.Get<ComboBox>(form, "cmb_SelectionHUB").Items.Cast<string>());
+            Ui.Call(form, "Btn_AllSelect_Click", null, null);
+            Assert.Equal(double.Parse(last[1]), double.Parse(Cell(form, 0, 0)));
+            Assert.Equal(double.Parse(last[2]), double.Parse(Cell(form, 0, 1)));
+        }
+        finally { Ui.Stop(form); }
+    }
+
+    [Fact]
+    public void StatisticsChoiceWritesTheStatisticsDocument()
+    {
+        var form = Measured();
+        try
+        {
+            Save(form, "stats", "btn_Statistics");
+            string[] lines = File.ReadAllLines(Path.Combine(Dir, "stats.csv"));
+            Assert.Contains(lines, l => l.StartsWith("vMax"));
+            Assert.DoesNotContain(lines, l => l.StartsWith("Date&Time"));
+        }
+        finally { Ui.Stop(form); }
+    }
+
+    [Fact]
+    public void ForeignFileGivesTheOpenError()
+    {
+        Directory.CreateDirectory(Dir);
+        string path = Path.Combine(Dir, "foreign.csv");
+        File.WriteAllText(path, "name,value\r\nx,1\r\n");
+        var form = Ui.Start(demo: true);
+        try
+        {
+            Assert.True(Ui.WaitFor(() => DataConfig.flg_Connection));
+            var warned = Ui.Answer(Resources.MSG_WARNING_TITLE, DialogResult.OK);
+            Ui.ChooseFile(Resources.FILE_OPEN, path);
+            Ui.Call(form, "Tsm_FileOpen_Click", null, null);
+            Assert.Equal(new[] { Resources.MSG_OPEN_ERROR }, warned);
+        }
+        finally { Ui.Stop(form); }
+    }
+}

@@ -1,0 +1,51 @@
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DeviceStandIn;
+using MultiChannelAnemomaster;
+using MultiChannelAnemomaster.Properties;
+using Xunit;
+
+public class UsbTests
+{
+    [Fact]
+    public void ConnectMeasureAndStopOverUsb()
+    {
+        var device = new Device();
+        var form = Ui.StartUsb(device.Start(0), out Process cable);
+        try
+        {
+            Assert.True(Ui.WaitFor(() => DataConfig.flg_Connection));
+            Assert.StartsWith("/dev/ttyUSB", DataConfig.DC_USB_Port);
+            Assert.Equal(new[] { "HUB 01", "HUB 02" }, Ui.Get<ComboBox>(form, "cmb_SelectionHUB").Items.Cast<string>());
+
+            DataConfig.dc_SamplingNumber = 1000;
+            var startStop = Ui.Get<Button>(form, "btn_StartStop");
+            startStop.PerformClick();
+            var counts = Ui.Get<int[]>(form, "RecvCount");
+            Assert.True(Ui.WaitFor(() => counts[0] >= 3 && counts[1] >= 3));
+            var asked = Ui.Answer(Resources.MSG_MEASURE_END_QUESTION_TITLE, DialogResult.OK);
+            startStop.PerformClick();
+            Assert.True(Ui.WaitFor(() => !Ui.Get<bool>(form, "flg_Measure") && form.Enabled));
+            Assert.Single(asked);
+            double v = double.Parse((string)Ui.Get<DataGridView[]>(form, "dataGridView")[0].Rows[0].Cells[1].Value);
+            Assert.InRange(v, 0.5, 15);
+        }
+        finally { Ui.Stop(form); cable.Kill(); device.Stop(); }
+    }
+
+    [Fact]
+    public void NoPortAnswersSaysUsb()
+    {
+        var form = Ui.Start(false, () => DataConfig.flg_ComSet = true);
+        var shown = Ui.Answer(Resources.AppTitle, DialogResult.OK);
+        try
+        {
+            Assert.True(Ui.WaitFor(() => shown.Count > 0 && form.Cursor == Cursors.Default));
+            Assert.Contains("USB", shown[0]);
+            Assert.False(DataConfig.flg_Connection);
+        }
+        finally { Ui.Stop(form); }
+    }
+}
