@@ -32,7 +32,12 @@ public class UsbTests
             double v = double.Parse((string)Ui.Get<DataGridView[]>(form, "dataGridView")[0].Rows[0].Cells[1].Value);
             Assert.InRange(v, 0.5, 15);
         }
-        finally { Ui.Stop(form); cable.Kill(); device.Stop(); }
+        finally
+        {
+            Ui.Stop(form); device.Stop();
+            cable.Kill(); cable.WaitForExit();
+            File.Delete(cable.StartInfo.Arguments.Split(',')[1].Substring("link=".Length));
+        }
     }
 
     [Fact]
