@@ -1039,6 +1039,7 @@ namespace MultiChannelAnemomaster
                 string fullname = DataConfig.File_Directory + "\\" + fname;
 
                 CultureInfo ci = System.Threading.Thread.CurrentThread.CurrentCulture;
+                StatisticsCalcu();
                 // An existing file is overwritten. Rows are formatted by LinearData (time series)
                 // or StatisticsData, as chosen in CheckSaveForm, using the current thread culture.
                 using (System.IO.StreamWriter sw = new System.IO.StreamWriter(fullname + ".csv", false, Encoding.GetEncoding("utf-8")))

@@ -772,10 +772,11 @@ namespace MultiChannelAnemomaster
             {
                 flg_MeasureStop = true;     // 繰り返しの終了
                 // Invoke blocks until the click handler returns on the UI thread, so
-                // flg_MeasureStop stays true for the whole stop.
+                // flg_MeasureStop stays true for the whole stop. A tick that comes after the
+                // measurement has already stopped starts nothing.
                 this.Invoke(new Action(() =>
                 {
-                    Btn_StartStop_Click(null, null);
+                    if (flg_Measure) Btn_StartStop_Click(null, null);
                 }));
                 flg_MeasureStop = false;
             }

@@ -202,9 +202,8 @@ namespace MultiChannelAnemomaster
             if (flg_Connection && btn_StartStop.Enabled && !flg_Measure)
             {
                 upKeepFlg = true;
-                Com_Open();
-                Task.Delay(500);
                 ComClose();
+                flg_Connection = Com_Open();
                 upKeepFlg = false;
             }
         }

@@ -90,18 +90,22 @@ namespace MultiChannelAnemomaster
             }
         }
 
+        /// <summary>
+        /// このプロセスのフォームはフォーム自身で閉じ、それ以外のウィンドウだけuser32へ送る
+        /// </summary>
         private static IntPtr SendMessage(IntPtr hWnd, int Msg, IntPtr wParam, IntPtr lParam)
         {
+            if (Msg == WM_NCDESTROY && Control.FromHandle(hWnd) is Form form)
+            {
+                form.BeginInvoke((Action)form.Close);
+                return IntPtr.Zero;
+            }
             try
             {
                 return User32SendMessage(hWnd, Msg, wParam, lParam);
             }
             catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException)
             {
-                if (Msg == WM_NCDESTROY && Control.FromHandle(hWnd) is Form form)
-                {
-                    form.BeginInvoke((Action)form.Close);
-                }
                 return IntPtr.Zero;
             }
         }

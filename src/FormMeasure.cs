@@ -300,7 +300,7 @@ namespace MultiChannelAnemomaster
             // SelectHub maximum number initialize.
             cmb_SelectionHUB.SelectedIndex = 0;
             cmb_SelectMeasure.SelectedIndex = 0;
-            tsm_NumberView.Checked = true;
+            CKB_Change(0);
 
 
             FileConfig();

@@ -104,6 +104,7 @@ public class DialogTests
         Assert.Equal("255", boxes[0].Text);
         boxes[0].Text = "127"; boxes[1].Text = "0"; boxes[2].Text = "0"; boxes[3].Text = "1";
         Ui.Get<Button>(f, "btn_OK").PerformClick();
+        f.Dispose();   // OK disables the form before Close, which Mono ignores for a form not shown modally
         Assert.False(DataConfig.flg_ComSet);
         Assert.Equal("127.0.0.1", DataConfig.DC_LAN_IpAddress);
 

@@ -16,7 +16,6 @@ public class FileTests
         var form = Ui.Start(demo: true);
         Assert.True(Ui.WaitFor(() => DataConfig.flg_Connection));
         DataConfig.dc_SamplingNumber = 3;
-        Ui.Answer(Resources.MSG_START_CHECK_TITLE, DialogResult.Yes);
         Ui.Get<Button>(form, "btn_StartStop").PerformClick();
         Assert.True(Ui.WaitFor(() => Ui.Get<bool>(form, "flg_Measure")));
         Assert.True(Ui.WaitFor(() => !Ui.Get<bool>(form, "flg_Measure") && form.Enabled));
@@ -67,10 +66,18 @@ public class FileTests
         var form = Measured();
         try
         {
+            Save(form, "both", "btn_Linear");
+            string[] series = File.ReadAllLines(Path.Combine(Dir, "both.csv"));
+            double[] v = series.SkipWhile(l => !l.StartsWith("Date&Time")).Skip(1).Select(l => double.Parse(l.Split(',')[1])).ToArray();
+            Assert.Equal(3, v.Length);
             Save(form, "stats", "btn_Statistics");
             string[] lines = File.ReadAllLines(Path.Combine(Dir, "stats.csv"));
-            Assert.Contains(lines, l => l.StartsWith("vMax"));
             Assert.DoesNotContain(lines, l => l.StartsWith("Date&Time"));
+            double Stat(string row) => double.Parse(lines.Single(l => l.StartsWith(row + ",")).Split(',')[1]);
+            // The time series rounds values of 10 and over to one decimal place.
+            Assert.Equal(v.Max(), Stat("vMax"), 0.05);
+            Assert.Equal(v.Min(), Stat("vMin"), 0.05);
+            Assert.Equal(v.Average(), Stat("vAve"), 0.05);
         }
         finally { Ui.Stop(form); }
     }

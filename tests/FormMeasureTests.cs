@@ -18,6 +18,9 @@ public class FormMeasureTests
             var buttons = Ui.Get<Button[]>(form, "btn_Chxx");
             Assert.All(buttons, b => Assert.True(b.Enabled));
             Assert.True(Ui.Get<Button>(form, "btn_StartStop").Enabled);
+            Assert.True(Ui.Get<ToolStripMenuItem>(form, "tsm_NumberView").Checked);
+            Assert.False(Ui.Get<ToolStripMenuItem>(form, "tsm_GraphView").Checked);
+            Assert.False(Ui.Get<Button>(form, "btn_RangeSetup").Visible);
         }
         finally { Ui.Stop(form); }
     }
@@ -29,13 +32,40 @@ public class FormMeasureTests
         try
         {
             Assert.True(Ui.WaitFor(() => DataConfig.flg_Connection));
-            Ui.Answer(Resources.MSG_START_CHECK_TITLE, DialogResult.Yes);
+            var asked = Ui.Answer(Resources.MSG_START_CHECK_TITLE, DialogResult.No);
             Ui.Get<Button>(form, "btn_StartStop").PerformClick();
             Assert.True(Ui.WaitFor(() => Ui.Get<bool>(form, "flg_Measure")));
             Assert.True(Ui.WaitFor(() => !Ui.Get<bool>(form, "flg_Measure") && form.Enabled));
+            Assert.Empty(asked);
             var grids = Ui.Get<DataGridView[]>(form, "dataGridView");
             Assert.True(Ui.WaitFor(() => !string.IsNullOrEmpty(grids[0].Rows[0].Cells[1].Value as string)));
             Assert.True(double.Parse((string)grids[0].Rows[0].Cells[1].Value) > 0);
+        }
+        finally { Ui.Stop(form); }
+    }
+
+    [Fact]
+    public void StopQuestionClosesWhenTheMeasurementEndsByItself()
+    {
+        var form = Ui.Start(demo: true);
+        try
+        {
+            Assert.True(Ui.WaitFor(() => DataConfig.flg_Connection));
+            DataConfig.dc_SamplingInterval = 0.5m;
+            DataConfig.dc_SamplingNumber = 3;
+            var startStop = Ui.Get<Button>(form, "btn_StartStop");
+            startStop.PerformClick();
+            Assert.True(Ui.WaitFor(() => Ui.Get<bool>(form, "flg_Measure") && startStop.Enabled));
+            bool closedAtEnd = false;
+            var asked = Ui.When(Resources.MSG_MEASURE_END_QUESTION_TITLE, q =>
+            {
+                // Left unanswered until the measurement has ended by itself.
+                closedAtEnd = Ui.WaitFor(() => !Ui.Get<bool>(form, "flg_Measure") && form.Enabled) && !q.Visible;
+                if (q.Visible) q.Close();
+            });
+            startStop.PerformClick();
+            Assert.Single(asked);
+            Assert.True(closedAtEnd);
         }
         finally { Ui.Stop(form); }
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -32,12 +33,34 @@ public class UsbTests
             double v = double.Parse((string)Ui.Get<DataGridView[]>(form, "dataGridView")[0].Rows[0].Cells[1].Value);
             Assert.InRange(v, 0.5, 15);
         }
-        finally
+        finally { Unplug(form, device, cable); }
+    }
+
+    static void Unplug(FormMeasure form, Device device, Process cable)
+    {
+        Ui.Stop(form); device.Stop();
+        cable.Kill(); cable.WaitForExit();
+        File.Delete(cable.StartInfo.Arguments.Split(',')[1].Substring("link=".Length));
+    }
+
+    [Fact]
+    public void WirelessCheckAfterKeepAliveListsAnAddedHub()
+    {
+        var device = new Device(wireless: true);
+        var form = Ui.StartUsb(device.Start(0), out Process cable);
+        try
         {
-            Ui.Stop(form); device.Stop();
-            cable.Kill(); cable.WaitForExit();
-            File.Delete(cable.StartInfo.Arguments.Split(',')[1].Substring("link=".Length));
+            Assert.True(Ui.WaitFor(() => DataConfig.flg_Connection));
+            var hubs = Ui.Get<ComboBox>(form, "cmb_SelectionHUB");
+            Assert.Equal(2, hubs.Items.Count);
+            Ui.Call(form, "upKeepTimer_Tick", null, EventArgs.Empty);
+            device.AddHub();
+            Ui.Call(form, "CheckEventProcessor", null, EventArgs.Empty);
+            Assert.True(Ui.Get<bool>(form, "ConCheckFlg"));
+            Assert.True(Ui.WaitFor(() => !Ui.Get<bool>(form, "ConCheckFlg")));
+            Assert.Equal(3, hubs.Items.Count);
         }
+        finally { Unplug(form, device, cable); }
     }
 
     [Fact]
