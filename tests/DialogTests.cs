@@ -145,9 +145,7 @@ public class DialogTests
             Assert.Equal(0, DataConfig.dc_ANA_IV[0, 0]);
 
             DataConfig.dc_SamplingNumber = 3;
-            Ui.Get<Button>(form, "btn_StartStop").PerformClick();
-            Assert.True(Ui.WaitFor(() => Ui.Get<bool>(form, "flg_Measure")));
-            Assert.True(Ui.WaitFor(() => !Ui.Get<bool>(form, "flg_Measure") && form.Enabled));
+            Ui.Measure(form);
             lock (device.Commands)
             {
                 Assert.Contains((byte)0x50, device.Commands);

@@ -16,18 +16,18 @@ public class FileTests
         var form = Ui.Start(demo: true);
         Assert.True(Ui.WaitFor(() => DataConfig.flg_Connection));
         DataConfig.dc_SamplingNumber = 3;
-        Ui.Get<Button>(form, "btn_StartStop").PerformClick();
-        Assert.True(Ui.WaitFor(() => Ui.Get<bool>(form, "flg_Measure")));
-        Assert.True(Ui.WaitFor(() => !Ui.Get<bool>(form, "flg_Measure") && form.Enabled));
+        Ui.Measure(form);
         return form;
     }
 
-    static void Save(FormMeasure form, string name, string choice)
+    /// <summary>Saves through File > Save with the given choice and returns the lines written.</summary>
+    static string[] Save(FormMeasure form, string name, string choice)
     {
         Ui.ChooseFile(Resources.FILE_SAVE, Path.Combine(Dir, name));
         var asked = Ui.When("保存", f => Ui.Get<Button>(f, choice).PerformClick());
         Ui.Call(form, "Tsm_FileSave_Click", null, null);
         Assert.Single(asked);
+        return File.ReadAllLines(Path.Combine(Dir, name + ".csv"));
     }
 
     static string Cell(FormMeasure form, int grid, int row) =>
@@ -39,8 +39,7 @@ public class FileTests
         var form = Measured();
         try
         {
-            Save(form, "series", "btn_Linear");
-            string[] lines = File.ReadAllLines(Path.Combine(Dir, "series.csv"));
+            string[] lines = Save(form, "series", "btn_Linear");
             Assert.StartsWith("Start", lines[0].TrimStart('\uFEFF'));
             string[] last = lines.Last().Split(',');
 
@@ -66,12 +65,10 @@ public class FileTests
         var form = Measured();
         try
         {
-            Save(form, "both", "btn_Linear");
-            string[] series = File.ReadAllLines(Path.Combine(Dir, "both.csv"));
+            string[] series = Save(form, "both", "btn_Linear");
             double[] v = series.SkipWhile(l => !l.StartsWith("Date&Time")).Skip(1).Select(l => double.Parse(l.Split(',')[1])).ToArray();
             Assert.Equal(3, v.Length);
-            Save(form, "stats", "btn_Statistics");
-            string[] lines = File.ReadAllLines(Path.Combine(Dir, "stats.csv"));
+            string[] lines = Save(form, "stats", "btn_Statistics");
             Assert.DoesNotContain(lines, l => l.StartsWith("Date&Time"));
             double Stat(string row) => double.Parse(lines.Single(l => l.StartsWith(row + ",")).Split(',')[1]);
             // The time series rounds values of 10 and over to one decimal place.

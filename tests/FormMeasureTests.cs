@@ -33,9 +33,7 @@ public class FormMeasureTests
         {
             Assert.True(Ui.WaitFor(() => DataConfig.flg_Connection));
             var asked = Ui.Answer(Resources.MSG_START_CHECK_TITLE, DialogResult.No);
-            Ui.Get<Button>(form, "btn_StartStop").PerformClick();
-            Assert.True(Ui.WaitFor(() => Ui.Get<bool>(form, "flg_Measure")));
-            Assert.True(Ui.WaitFor(() => !Ui.Get<bool>(form, "flg_Measure") && form.Enabled));
+            Ui.Measure(form);
             Assert.Empty(asked);
             var grids = Ui.Get<DataGridView[]>(form, "dataGridView");
             Assert.True(Ui.WaitFor(() => !string.IsNullOrEmpty(grids[0].Rows[0].Cells[1].Value as string)));
@@ -60,7 +58,7 @@ public class FormMeasureTests
             var asked = Ui.When(Resources.MSG_MEASURE_END_QUESTION_TITLE, q =>
             {
                 // Left unanswered until the measurement has ended by itself.
-                closedAtEnd = Ui.WaitFor(() => !Ui.Get<bool>(form, "flg_Measure") && form.Enabled) && !q.Visible;
+                closedAtEnd = Ui.WaitFor(() => Ui.Ended(form)) && !q.Visible;
                 if (q.Visible) q.Close();
             });
             startStop.PerformClick();

@@ -39,7 +39,7 @@ public class LanTests
             var counts = Ui.Get<int[]>(form, "RecvCount");
             Assert.True(Ui.WaitFor(() => counts[0] >= 5 && counts[1] >= 5));
             startStop.PerformClick();
-            Assert.True(Ui.WaitFor(() => !Ui.Get<bool>(form, "flg_Measure") && form.Enabled && startStop.Text == Resources.MEASURE_START));
+            Assert.True(Ui.WaitFor(() => Ui.Ended(form) && startStop.Text == Resources.MEASURE_START));
             Assert.Single(asked);
 
             int samples = counts[0];

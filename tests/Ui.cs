@@ -59,22 +59,33 @@ static class Ui
     public static List<string> When(string title, Action<Form> act)
     {
         var seen = new List<string>();
-        var done = new HashSet<Form>();
         var timer = new System.Windows.Forms.Timer { Interval = 50 };
         Pending.Add(timer);
         timer.Tick += (s, e) =>
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (f.Text != title || !f.Visible || f is FormMeasure || !done.Add(f)) continue;
+                if (f.Text != title || !f.Visible || f is FormMeasure) continue;
                 FieldInfo text = f.GetType().GetField("msgbox_text", Any);   // Mono's message box
                 seen.Add(text != null ? (string)text.GetValue(f) : string.Join("\n", f.Controls.Cast<Control>().Select(c => c.Text)));
                 timer.Stop();
                 act(f);
+                return;
             }
         };
         timer.Start();
         return seen;
+    }
+
+    /// <summary>The measurement has ended and the main window takes input again.</summary>
+    public static bool Ended(FormMeasure form) => !Get<bool>(form, "flg_Measure") && form.Enabled;
+
+    /// <summary>Clicks Start and waits until the measurement has run and ended.</summary>
+    public static void Measure(FormMeasure form)
+    {
+        Get<Button>(form, "btn_StartStop").PerformClick();
+        Assert.True(WaitFor(() => Get<bool>(form, "flg_Measure")));
+        Assert.True(WaitFor(() => Ended(form)));
     }
 
     /// <summary>Types a path into the file dialog with the given title and confirms it.</summary>

@@ -28,7 +28,7 @@ public class UsbTests
             Assert.True(Ui.WaitFor(() => counts[0] >= 3 && counts[1] >= 3));
             var asked = Ui.Answer(Resources.MSG_MEASURE_END_QUESTION_TITLE, DialogResult.OK);
             startStop.PerformClick();
-            Assert.True(Ui.WaitFor(() => !Ui.Get<bool>(form, "flg_Measure") && form.Enabled));
+            Assert.True(Ui.WaitFor(() => Ui.Ended(form)));
             Assert.Single(asked);
             double v = double.Parse((string)Ui.Get<DataGridView[]>(form, "dataGridView")[0].Rows[0].Cells[1].Value);
             Assert.InRange(v, 0.5, 15);
