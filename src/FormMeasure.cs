@@ -589,7 +589,7 @@ namespace MultiChannelAnemomaster
             RecvDataClear();
             // RecvDataClear runs first, so the receive task starts from empty buffers before
             // Com_Open_Async is called.
-            DataReqTsk = Task.Run(() => { Recv(); });
+            DataReqTsk = Task.Factory.StartNew(Recv, TaskCreationOptions.LongRunning);
             if (!tsm_GraphView.Checked)
             {
                 // Any exception from clearing the current cell is ignored, including when the grid

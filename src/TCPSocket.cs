@@ -46,7 +46,7 @@ namespace MultiChannelAnemomaster
                 netStream.ReadTimeout = TimeoutCnt;
                 // This must be set before the task starts, or AcceptMessage exits at once.
                 running = true; // 受信実行時の変数のチェック用
-                RcvTask = Task.Run(() => AcceptMessage());
+                RcvTask = Task.Factory.StartNew(AcceptMessage, TaskCreationOptions.LongRunning);
 
                 DataConfig.WriteLineFunc("Socket connect 成功");
                 return true;

@@ -11,7 +11,7 @@ public class DialogTests
     static T Show<T>(T form) where T : Form { form.Show(); Application.DoEvents(); return form; }
 
     [Fact]
-    public void MeasureSetupRecomputesSavesAndRejects()
+    public void MeasureSetupRecomputesSavesAndRejects() => Ui.Run(() =>
     {
         var f = Show(new FormMeasureSetup());
         Ui.Get<TextBox>(f, "txb_SamplingInterval").Text = "0.25";
@@ -37,10 +37,10 @@ public class DialogTests
         Ui.Get<Button>(f, "btn_Close").PerformClick();
         Assert.Single(unsaved);
         DataConfig.dc_WindSpeedUnit = DataConfig.dc_TempratureUnit = 0;
-    }
+    });
 
     [Fact]
-    public void SettingsAreWrittenAtExitAndReadAtStart()
+    public void SettingsAreWrittenAtExitAndReadAtStart() => Ui.Run(() =>
     {
         var form = Ui.Start(demo: true);
         Assert.True(Ui.WaitFor(() => DataConfig.flg_Connection));
@@ -68,10 +68,10 @@ public class DialogTests
             Assert.Equal(Resources.VUnit2, grids[0].Rows[0].Cells[2].Value);
         }
         finally { Ui.Stop(form); DataConfig.dc_WindSpeedUnit = 0; }
-    }
+    });
 
     [Fact]
-    public void RangeSetupClampsAndSaves()
+    public void RangeSetupClampsAndSaves() => Ui.Run(() =>
     {
         var f = Show(new FormRangeSetup());
         var points = Ui.Get<ComboBox>(f, "cmb_Xaxis");
@@ -87,10 +87,10 @@ public class DialogTests
         Assert.Equal(2, DataConfig.dc_SelectionIndexV);
         DataConfig.GRAPHXMAXI = 60;
         DataConfig.dc_AutoManual = DataConfig.dc_SelectionIndexV = 0;
-    }
+    });
 
     [Fact]
-    public void CommunicationSetupTakesAddressAndCancelKeepsIt()
+    public void CommunicationSetupTakesAddressAndCancelKeepsIt() => Ui.Run(() =>
     {
         DataConfig.flg_ComSet = true;
         var f = Show(new FormCommnucation());
@@ -113,20 +113,20 @@ public class DialogTests
         Ui.Get<RadioButton>(f, "rbtn_WiFi").Checked = true;
         Ui.Get<Button>(f, "btn_Cancel").PerformClick();
         Assert.False(DataConfig.flg_ComSet);
-    }
+    });
 
     [Fact]
-    public void AnalogSetupNeedsAnAnalogUnit()
+    public void AnalogSetupNeedsAnAnalogUnit() => Ui.Run(() =>
     {
         var said = Ui.Answer(Resources.MSG_NON_CONNECT_TITLE, DialogResult.OK);
         var form = new FormMeasure();
         Ui.Call(form, "Tsm_AnalogSetup_Click", null, null);
         Assert.Equal(new[] { Resources.MSG_NON_CONNECT_ANALOG }, said);
         form.Dispose();
-    }
+    });
 
     [Fact]
-    public void AnalogSetupIsSentWithTheNextMeasurement()
+    public void AnalogSetupIsSentWithTheNextMeasurement() => Ui.Run(() =>
     {
         var device = new Device();
         var form = Ui.StartLan(device.Start(0));
@@ -158,10 +158,10 @@ public class DialogTests
             DataConfig.dc_Checked = new bool[12, 12];
             DataConfig.dc_ANA_IV = new int[12, 12];
         }
-    }
+    });
 
     [Fact]
-    public void ConnectionStateShowsProbesAndDetails()
+    public void ConnectionStateShowsProbesAndDetails() => Ui.Run(() =>
     {
         var device = new Device();
         var form = Ui.StartLan(device.Start(0));
@@ -200,15 +200,15 @@ public class DialogTests
             info.Close();
         }
         finally { Ui.Stop(form); device.Stop(); }
-    }
+    });
 
     [Fact]
-    public void VersionShowsAssemblyAttributes()
+    public void VersionShowsAssemblyAttributes() => Ui.Run(() =>
     {
         var f = Show(new FormVersionCheck());
         Assert.StartsWith("Ver.1.0.1.0", Ui.Get<Label>(f, "labelVersion").Text);
         Assert.StartsWith("Copyright", Ui.Get<Label>(f, "labelCopyright").Text);
         Assert.Equal(Resources.AppTitle, Ui.Get<Label>(f, "labelProductName").Text);
         f.Close();
-    }
+    });
 }

@@ -34,7 +34,7 @@ public class FileTests
         (string)Ui.Get<DataGridView[]>(form, "dataGridView")[grid].Rows[row].Cells[1].Value;
 
     [Fact]
-    public void SavedTimeSeriesOpensWithTheSameValues()
+    public void SavedTimeSeriesOpensWithTheSameValues() => Ui.Run(() =>
     {
         var form = Measured();
         try
@@ -57,10 +57,10 @@ public class FileTests
             Assert.Equal(double.Parse(last[2]), double.Parse(Cell(form, 0, 1)));
         }
         finally { Ui.Stop(form); }
-    }
+    });
 
     [Fact]
-    public void StatisticsChoiceWritesTheStatisticsDocument()
+    public void StatisticsChoiceWritesTheStatisticsDocument() => Ui.Run(() =>
     {
         var form = Measured();
         try
@@ -77,10 +77,10 @@ public class FileTests
             Assert.Equal(v.Average(), Stat("vAve"), 0.05);
         }
         finally { Ui.Stop(form); }
-    }
+    });
 
     [Fact]
-    public void ForeignFileGivesTheOpenError()
+    public void ForeignFileGivesTheOpenError() => Ui.Run(() =>
     {
         Directory.CreateDirectory(Dir);
         string path = Path.Combine(Dir, "foreign.csv");
@@ -95,5 +95,5 @@ public class FileTests
             Assert.Equal(new[] { Resources.MSG_OPEN_ERROR }, warned);
         }
         finally { Ui.Stop(form); }
-    }
+    });
 }

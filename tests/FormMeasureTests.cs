@@ -6,7 +6,7 @@ using Xunit;
 public class FormMeasureTests
 {
     [Fact]
-    public void DemoStartConnectsAndListsHubs()
+    public void DemoStartConnectsAndListsHubs() => Ui.Run(() =>
     {
         var form = Ui.Start(demo: true);
         try
@@ -23,10 +23,10 @@ public class FormMeasureTests
             Assert.False(Ui.Get<Button>(form, "btn_RangeSetup").Visible);
         }
         finally { Ui.Stop(form); }
-    }
+    });
 
     [Fact]
-    public void DemoMeasurementShowsValues()
+    public void DemoMeasurementShowsValues() => Ui.Run(() =>
     {
         var form = Ui.Start(demo: true);
         try
@@ -40,10 +40,10 @@ public class FormMeasureTests
             Assert.True(double.Parse((string)grids[0].Rows[0].Cells[1].Value) > 0);
         }
         finally { Ui.Stop(form); }
-    }
+    });
 
     [Fact]
-    public void StopQuestionClosesWhenTheMeasurementEndsByItself()
+    public void StopQuestionClosesWhenTheMeasurementEndsByItself() => Ui.Run(() =>
     {
         var form = Ui.Start(demo: true);
         try
@@ -66,5 +66,5 @@ public class FormMeasureTests
             Assert.True(closedAtEnd);
         }
         finally { Ui.Stop(form); }
-    }
+    });
 }

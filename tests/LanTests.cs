@@ -8,7 +8,7 @@ using Xunit;
 public class LanTests
 {
     [Fact]
-    public void ConnectReadsUnitsAndProbes()
+    public void ConnectReadsUnitsAndProbes() => Ui.Run(() =>
     {
         var device = new Device();
         var form = Ui.StartLan(device.Start(0));
@@ -22,10 +22,10 @@ public class LanTests
             Assert.Equal(50, probes[0].VR_U[0]);
         }
         finally { Ui.Stop(form); device.Stop(); }
-    }
+    });
 
     [Fact]
-    public void MeasureShowsValuesAndStopEndsIt()
+    public void MeasureShowsValuesAndStopEndsIt() => Ui.Run(() =>
     {
         var device = new Device();
         var form = Ui.StartLan(device.Start(0));
@@ -51,16 +51,16 @@ public class LanTests
             lock (device.Commands) Assert.Contains((byte)0x5B, device.Commands);
         }
         finally { Ui.Stop(form); device.Stop(); }
-    }
+    });
 
     [Fact]
-    public void NoDeviceShowsCouldNotConnect()
+    public void NoDeviceShowsCouldNotConnect() => Ui.Run(() =>
     {
         var device = new Device();
         int port = device.Start(0);
         device.Stop();
-        var form = Ui.StartLan(port);
         var shown = Ui.Answer(Resources.AppTitle, DialogResult.OK);
+        var form = Ui.StartLan(port);
         try
         {
             Assert.True(Ui.WaitFor(() => shown.Count > 0 && form.Cursor == Cursors.Default, 30000));
@@ -69,5 +69,5 @@ public class LanTests
             Assert.False(Ui.Get<Button>(form, "btn_StartStop").Enabled);
         }
         finally { Ui.Stop(form); }
-    }
+    });
 }

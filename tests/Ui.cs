@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using MultiChannelAnemomaster;
@@ -20,6 +22,41 @@ static class Ui
     {
         // A dialog that no test answers would block the run: end it instead.
         new Thread(() => { Thread.Sleep(TimeSpan.FromMinutes(25)); Environment.Exit(3); }) { IsBackground = true }.Start();
+        var thread = new Thread(() =>
+        {
+            var watch = new System.Windows.Forms.Timer { Interval = 50 };
+            watch.Tick += Watch;
+            watch.Start();
+            foreach (Action test in Tests.GetConsumingEnumerable()) test();
+        }) { IsBackground = true };
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+    }
+
+    static readonly BlockingCollection<Action> Tests = new BlockingCollection<Action>();
+
+    /// <summary>
+    /// Runs a test on the one thread that every test's windows share, as the program's windows
+    /// share its main thread: Mono's Windows Forms posts the program's awaited continuations to
+    /// the thread that first made a window, and xunit would run each test on any pool thread.
+    /// </summary>
+    public static void Run(Action test)
+    {
+        Exception error = null;
+        using (var done = new ManualResetEventSlim())
+        {
+            Tests.Add(() =>
+            {
+                try { test(); }
+                catch (Exception e) { error = e; }
+                if (Unexpected != null) error = new Xunit.Sdk.XunitException(Unexpected);
+                Unexpected = null;
+                Pending.Clear();
+                done.Set();
+            });
+            done.Wait();
+        }
+        if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
     }
 
     public static T Get<T>(object o, string name)
@@ -41,13 +78,16 @@ static class Ui
         while (sw.ElapsedMilliseconds < ms)
         {
             Application.DoEvents();
+            if (Unexpected != null) throw new Xunit.Sdk.XunitException(Unexpected);
             if (done()) return true;
             Thread.Sleep(10);
         }
         return done();
     }
 
-    static readonly List<System.Windows.Forms.Timer> Pending = new List<System.Windows.Forms.Timer>();
+    static readonly List<(string Title, Action<Form> Act, List<string> Seen)> Pending = new List<(string, Action<Form>, List<string>)>();
+    static readonly HashSet<Form> Acting = new HashSet<Form>();
+    static string Unexpected;
 
     /// <summary>Answers the next message box or dialog whose title is given, and records its text.</summary>
     public static List<string> Answer(string title, DialogResult answer)
@@ -59,22 +99,33 @@ static class Ui
     public static List<string> When(string title, Action<Form> act)
     {
         var seen = new List<string>();
-        var timer = new System.Windows.Forms.Timer { Interval = 50 };
-        Pending.Add(timer);
-        timer.Tick += (s, e) =>
+        Pending.Add((title, act, seen));
+        return seen;
+    }
+
+    /// <summary>Acts on each window a test waits for; a dialog that no test waits for is closed and fails the test.</summary>
+    static void Watch(object sender, EventArgs e)
+    {
+        foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            if (!f.Visible || f is FormMeasure || Acting.Contains(f)) continue;
+            var wait = Pending.FirstOrDefault(p => p.Title == f.Text);
+            if (wait.Act == null && !f.Modal) continue;
+            FieldInfo field = f.GetType().GetField("msgbox_text", Any);   // Mono's message box
+            string text = field != null ? (string)field.GetValue(f) : string.Join("\n", f.Controls.Cast<Control>().Select(c => c.Text));
+            if (wait.Act == null)
             {
-                if (f.Text != title || !f.Visible || f is FormMeasure) continue;
-                FieldInfo text = f.GetType().GetField("msgbox_text", Any);   // Mono's message box
-                seen.Add(text != null ? (string)text.GetValue(f) : string.Join("\n", f.Controls.Cast<Control>().Select(c => c.Text)));
-                timer.Stop();
-                act(f);
+                Unexpected = Unexpected ?? "A window that no test answers: " + f.Text + ": " + text;
+                f.Close();
                 return;
             }
-        };
-        timer.Start();
-        return seen;
+            Pending.Remove(wait);
+            wait.Seen.Add(text);
+            Acting.Add(f);
+            // Mono runs no tick of a timer while its last tick runs, and the act may open dialogs.
+            f.BeginInvoke((Action)(() => { try { wait.Act(f); } finally { Acting.Remove(f); } }));
+            return;
+        }
     }
 
     /// <summary>The measurement has ended and the main window takes input again.</summary>
@@ -122,8 +173,6 @@ static class Ui
 
     public static FormMeasure Start(bool demo, Action settings = null)
     {
-        Pending.ForEach(t => t.Stop());
-        Pending.Clear();
         // Every form test starts with no saved settings (test.runsettings gives the host its own home).
         Assert.Equal("/tmp/anemo-test-home", Environment.GetEnvironmentVariable("HOME"));
         Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\MultiChannelAnemomasterPRO", false);

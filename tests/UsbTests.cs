@@ -11,7 +11,7 @@ using Xunit;
 public class UsbTests
 {
     [Fact]
-    public void ConnectMeasureAndStopOverUsb()
+    public void ConnectMeasureAndStopOverUsb() => Ui.Run(() =>
     {
         var device = new Device();
         var form = Ui.StartUsb(device.Start(0), out Process cable);
@@ -34,7 +34,7 @@ public class UsbTests
             Assert.InRange(v, 0.5, 15);
         }
         finally { Unplug(form, device, cable); }
-    }
+    });
 
     static void Unplug(FormMeasure form, Device device, Process cable)
     {
@@ -44,7 +44,7 @@ public class UsbTests
     }
 
     [Fact]
-    public void WirelessCheckAfterKeepAliveListsAnAddedHub()
+    public void WirelessCheckAfterKeepAliveListsAnAddedHub() => Ui.Run(() =>
     {
         var device = new Device(wireless: true);
         var form = Ui.StartUsb(device.Start(0), out Process cable);
@@ -61,13 +61,13 @@ public class UsbTests
             Assert.Equal(3, hubs.Items.Count);
         }
         finally { Unplug(form, device, cable); }
-    }
+    });
 
     [Fact]
-    public void NoPortAnswersSaysUsb()
+    public void NoPortAnswersSaysUsb() => Ui.Run(() =>
     {
-        var form = Ui.Start(false, () => DataConfig.flg_ComSet = true);
         var shown = Ui.Answer(Resources.AppTitle, DialogResult.OK);
+        var form = Ui.Start(false, () => DataConfig.flg_ComSet = true);
         try
         {
             Assert.True(Ui.WaitFor(() => shown.Count > 0 && form.Cursor == Cursors.Default));
@@ -75,5 +75,5 @@ public class UsbTests
             Assert.False(DataConfig.flg_Connection);
         }
         finally { Ui.Stop(form); }
-    }
+    });
 }
