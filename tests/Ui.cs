@@ -20,7 +20,7 @@ static class Ui
 
     static Ui()
     {
-        // A dialog that no test answers would block the run: end it instead.
+        // Watch closes a dialog that no test answers; anything else that blocks the run ends it here.
         new Thread(() => { Thread.Sleep(TimeSpan.FromMinutes(25)); Environment.Exit(3); }) { IsBackground = true }.Start();
         var thread = new Thread(() =>
         {
