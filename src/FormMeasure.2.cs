@@ -423,6 +423,9 @@ namespace MultiChannelAnemomaster
                                         {
                                             for (int k = 0; k < 3; k++)
                                             {
+                                                // Pass k reads quantity k (V, T, H) and then
+                                                // computes its statistics.
+                                                if (k == 0)
                                                 for (int l = 0; l < Numbering; l++)
                                                 {
                                                     VList[i, j][l] = RecvData[l][i, j][0];
@@ -440,6 +443,7 @@ namespace MultiChannelAnemomaster
                                                             Probe_Type[i].Connection[j] = 1;
                                                     }
                                                 }
+                                                if (k == 1)
                                                 for (int l = 0; l < Numbering; l++)
                                                 {
                                                     TList[i, j][l] = RecvData[l][i, j][1];
@@ -454,6 +458,7 @@ namespace MultiChannelAnemomaster
                                                             Probe_Type[i].Connection[j] = 1;
                                                     }
                                                 }
+                                                if (k == 2)
                                                 for (int l = 0; l < Numbering; l++)
                                                 {
                                                     HList[i, j][l] = RecvData[l][i, j][2];
@@ -487,7 +492,7 @@ namespace MultiChannelAnemomaster
                                                             // samples 2 and 4 give mean 3 and mean square 10, so
                                                             // the variance is 1 and Dev is 1.
                                                             variance = sum / CalcuTList[i, j].Count - Ave[i, j][k] * Ave[i, j][k];
-                                                            Dev[i, j][k] = Math.Sqrt(variance);
+                                                            Dev[i, j][k] = Math.Sqrt(Math.Max(0, variance));
                                                             break;
                                                         case 2:
                                                             Max[i, j][k] = CalcuHList[i, j].Max();
@@ -495,7 +500,7 @@ namespace MultiChannelAnemomaster
                                                             Ave[i, j][k] = CalcuHList[i, j].Average();
                                                             sum = CalcuHList[i, j].Select(a => a * a).Sum();
                                                             variance = sum / CalcuHList[i, j].Count - Ave[i, j][k] * Ave[i, j][k];
-                                                            Dev[i, j][k] = Math.Sqrt(variance);
+                                                            Dev[i, j][k] = Math.Sqrt(Math.Max(0, variance));
                                                             break;
                                                         default:
                                                             Max[i, j][k] = CalcuVList[i, j].Max();
@@ -503,7 +508,7 @@ namespace MultiChannelAnemomaster
                                                             Ave[i, j][k] = CalcuVList[i, j].Average();
                                                             sum = CalcuVList[i, j].Select(a => a * a).Sum();
                                                             variance = sum / CalcuVList[i, j].Count - Ave[i, j][k] * Ave[i, j][k];
-                                                            Dev[i, j][k] = Math.Sqrt(variance);
+                                                            Dev[i, j][k] = Math.Sqrt(Math.Max(0, variance));
                                                             break;
                                                     }
                                                 }

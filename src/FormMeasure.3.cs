@@ -199,9 +199,9 @@ namespace MultiChannelAnemomaster
                 while (upKeepFlg) ;
                 #region スタート時の処理
                 flg_Measure = true;
-                // The button stays disabled while the analog unit check runs, so a second click
-                // cannot arrive mid-start. flg_Measure is already true, so a click after
-                // re-enabling takes the stop branch.
+                // The button stays disabled while the analog unit check, the port search and the
+                // connection wait run, so a second click cannot arrive mid-start. flg_Measure is
+                // already true, so a click after re-enabling takes the stop branch.
                 btn_StartStop.Enabled = false;
                 btn_StartStop.Text = Properties.Resources.MEASURE_STOP;
                 byte[] d0 = new byte[0];
@@ -235,6 +235,7 @@ namespace MultiChannelAnemomaster
                 Btn_NonSelected_Click(null, null);
 
                 this.Cursor = Cursors.WaitCursor;
+                btn_StartStop.Enabled = false;
 
                 //シリアルポート検索
                 await Task.Run(() =>
@@ -259,6 +260,7 @@ namespace MultiChannelAnemomaster
 
                 });
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                btn_StartStop.Enabled = true;
                 if (DataConfig.flg_Connection)
                 {
                     Btn_AllSelect_Click(null, null);//全選択クリック
@@ -497,7 +499,7 @@ namespace MultiChannelAnemomaster
 
             // Stored for the first selected channel only. SelectedButtonList packs channel numbers
             // from index 0, and the −1 turns that number into a zero-based index.
-            CRT_VTHSave[HUBNum, SelectedNum] = CRT_CoeSave;
+            if (SelectedNum >= 0) CRT_VTHSave[HUBNum, SelectedNum] = CRT_CoeSave;
 
             GPB_ViewReset();
 

@@ -246,12 +246,12 @@ namespace MultiChannelAnemomaster
                 // The maximum is taken over every channel slot of the hub, selected or not. Empty
                 // lists are skipped, and a failure on one slot skips that slot through the catch.
                 // Both maxima start at 0, so readings that are all negative leave the maximum at
-                // 0.
+                // 0. Readings of 65531 and above mark no reading and are left out.
                 try
                 {
                     if (pointVDataList[selectedIndex, i].Count > 0)
                     {
-                        DataMax_V = pointVDataList[selectedIndex, i].Max();
+                        DataMax_V = pointVDataList[selectedIndex, i].Where(p => p < 65531).DefaultIfEmpty().Max();
                         if (DATAMaxV < DataMax_V)
                         {
                             DATAMaxV = DataMax_V;
@@ -259,7 +259,7 @@ namespace MultiChannelAnemomaster
                     }
                     if (pointTDataList[selectedIndex, i].Count > 0)
                     {
-                        DataMax_T = pointTDataList[selectedIndex, i].Max();
+                        DataMax_T = pointTDataList[selectedIndex, i].Where(p => p < 65531).DefaultIfEmpty().Max();
                         if (DATAMaxT < DataMax_T)
                         {
                             DATAMaxT = DataMax_T;
@@ -432,27 +432,27 @@ namespace MultiChannelAnemomaster
                                         point.Y = SubframeLeftUpY + 1;
                                     }
                                     pointList[t].Add(point);
-                                    int idx = pointList[k].Count - 1;
+                                    int idx = pointList[t].Count - 1;
                                     //描画データ数が2点以上になったら連続的な線の描画を実行
                                     if (((idx + 1) > 2) && pen[1].Width >= 2)
                                     {
-                                        GKesa_x = pointList[k][idx].X - pointList[k][idx - 1].X;
-                                        GKesa_y = pointList[k][idx].Y - pointList[k][idx - 1].Y;
-                                        vx = pointList[k][idx - 2].X - pointList[k][idx - 1].X;
-                                        vl = pointList[k][idx - 2].Y - pointList[k][idx - 1].Y;
+                                        GKesa_x = pointList[t][idx].X - pointList[t][idx - 1].X;
+                                        GKesa_y = pointList[t][idx].Y - pointList[t][idx - 1].Y;
+                                        vx = pointList[t][idx - 2].X - pointList[t][idx - 1].X;
+                                        vl = pointList[t][idx - 2].Y - pointList[t][idx - 1].Y;
                                         //グレっと値取得(ネットで見つけたがよくわかりません)
                                         cos = (GKesa_x * vx + GKesa_y * vl) / Math.Sqrt((double)((GKesa_x * GKesa_x + GKesa_y * GKesa_y) * (vx * vx + vl * vl)));
                                         angle = Math.Acos(cos);
                                         GKeta_y = angle * 180 / Math.PI;
                                         if (GKeta_y < 20)
                                         {
-                                            if (pointList[k][idx - 1].Y < (SubframeLeftUpY + 12))
+                                            if (pointList[t][idx - 1].Y < (SubframeLeftUpY + 12))
                                             {
-                                                pointList[k][idx - 1] = new PointF(pointList[k][idx - 1].X, pointList[k][idx - 1].Y + 8);
+                                                pointList[t][idx - 1] = new PointF(pointList[t][idx - 1].X, pointList[t][idx - 1].Y + 8);
                                             }
-                                            if (pointList[k][idx - 1].Y > (SubframeRightBottomY - 8))
+                                            if (pointList[t][idx - 1].Y > (SubframeRightBottomY - 8))
                                             {
-                                                pointList[k][idx - 1] = new PointF(pointList[k][idx - 1].X, pointList[k][idx - 1].Y - 8);
+                                                pointList[t][idx - 1] = new PointF(pointList[t][idx - 1].X, pointList[t][idx - 1].Y - 8);
                                             }
                                         }
                                     }
@@ -916,6 +916,7 @@ namespace MultiChannelAnemomaster
             // CRT_SeriesSetup draws into this bitmap, so this must run before it.
             int width = pictureBox1.ClientRectangle.Width;
             int height = pictureBox1.ClientRectangle.Height;
+            pictureBox1.Image?.Dispose();
             pictureBox1.Image = new Bitmap(width, height);      //ビットマップの生成
         }
 

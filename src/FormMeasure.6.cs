@@ -128,9 +128,8 @@ namespace MultiChannelAnemomaster
 
                                 // This is a moving average over the last dc_AverageMode valid
                                 // readings. Error codes are never queued, so after a bad reading
-                                // the average of earlier valid readings is stored instead. Average
-                                // throws on an empty queue, so each quantity needs one valid
-                                // reading before this runs.
+                                // the average of earlier valid readings is stored instead, or the
+                                // error code while no valid reading has been queued.
                                 if (DataConfig.dc_flg_AverageMode == 1)
                                 {
                                     if (tmpV < 65531) RecvDataAve_V[unit, ch].Enqueue(tmpV);
@@ -151,9 +150,9 @@ namespace MultiChannelAnemomaster
                                         RecvDataAve_H[unit, ch].Dequeue();
                                     }
 
-                                    RecvData[tmpnum][unit, ch][0] = VeloMtoFt(RecvDataAve_V[unit, ch].Average());
-                                    RecvData[tmpnum][unit, ch][1] = TempCtoF(RecvDataAve_T[unit, ch].Average());
-                                    RecvData[tmpnum][unit, ch][2] = RecvDataAve_H[unit, ch].Average();
+                                    RecvData[tmpnum][unit, ch][0] = VeloMtoFt(RecvDataAve_V[unit, ch].DefaultIfEmpty(tmpV).Average());
+                                    RecvData[tmpnum][unit, ch][1] = TempCtoF(RecvDataAve_T[unit, ch].DefaultIfEmpty(tmpT).Average());
+                                    RecvData[tmpnum][unit, ch][2] = RecvDataAve_H[unit, ch].DefaultIfEmpty(tmpH).Average();
                                 }
                                 else
                                 {
@@ -275,7 +274,7 @@ namespace MultiChannelAnemomaster
             double tmpAve = CalcuVList[Hub, CH].Sum(a => a * a);
             tmpAve /= CalcuVList[Hub, CH].Count;
             tmpAve -= Ave[Hub, CH][0] * Ave[Hub, CH][0];
-            Dev[Hub, CH][0] = Math.Sqrt(tmpAve);
+            Dev[Hub, CH][0] = Math.Sqrt(Math.Max(0, tmpAve));
         }
         private void TemperaStatCalcu(int Hub, int CH)
         {
@@ -286,7 +285,7 @@ namespace MultiChannelAnemomaster
             double tmpAve = CalcuTList[Hub, CH].Sum(a => a * a);
             tmpAve /= CalcuTList[Hub, CH].Count;
             tmpAve -= Ave[Hub, CH][1] * Ave[Hub, CH][1];
-            Dev[Hub, CH][1] = Math.Sqrt(tmpAve);
+            Dev[Hub, CH][1] = Math.Sqrt(Math.Max(0, tmpAve));
         }
         private void HumidityStatCalcu(int Hub, int CH)
         {
@@ -297,7 +296,7 @@ namespace MultiChannelAnemomaster
             double tmpAve = CalcuHList[Hub, CH].Sum(a => a * a);
             tmpAve /= CalcuHList[Hub, CH].Count;
             tmpAve -= Ave[Hub, CH][2] * Ave[Hub, CH][2];
-            Dev[Hub, CH][2] = Math.Sqrt(tmpAve);
+            Dev[Hub, CH][2] = Math.Sqrt(Math.Max(0, tmpAve));
         }
 
         /// <summary>

@@ -751,7 +751,7 @@ namespace MultiChannelAnemomaster
         private void LackOfMeasureDataGet()
         {
             LackOfMeasureDataSet();    
-            while (LackNumberList.Count > 0 || TaskExitFlg)
+            while (LackNumberList.Count > 0 && !TaskExitFlg)
             {
                 if (LackGetterSend_Data(LackNumberList[0], LackCountList[0]))
                 {
@@ -949,9 +949,9 @@ namespace MultiChannelAnemomaster
                                     // Averaging is done in device units (m/s and °C), and the
                                     // result is converted to the display unit once. Humidity is
                                     // never converted.
-                                    RecvData[local_number][gety, vt_range_num][0] = VeloMtoFt(RecvDataAve_V[gety, vt_range_num].Average());
-                                    RecvData[local_number][gety, vt_range_num][1] = TempCtoF(RecvDataAve_T[gety, vt_range_num].Average());
-                                    RecvData[local_number][gety, vt_range_num][2] = RecvDataAve_H[gety, vt_range_num].Average();
+                                    RecvData[local_number][gety, vt_range_num][0] = VeloMtoFt(RecvDataAve_V[gety, vt_range_num].DefaultIfEmpty(Double.Parse(getsep[i][2 + 7 * j])).Average());
+                                    RecvData[local_number][gety, vt_range_num][1] = TempCtoF(RecvDataAve_T[gety, vt_range_num].DefaultIfEmpty(Double.Parse(getsep[i][4 + 7 * j])).Average());
+                                    RecvData[local_number][gety, vt_range_num][2] = RecvDataAve_H[gety, vt_range_num].DefaultIfEmpty(Double.Parse(getsep[i][6 + 7 * j])).Average();
                                 }
                                 else
                                 {
@@ -995,7 +995,7 @@ namespace MultiChannelAnemomaster
                                                 // deviation 1. Every statistic is recomputed over
                                                 // the whole list on each sample.
                                                 v = a / CalcuTList[gety, vt_range_num].Count - Ave[gety, vt_range_num][y] * Ave[gety, vt_range_num][y];
-                                                Dev[gety, vt_range_num][y] = Math.Sqrt(v);
+                                                Dev[gety, vt_range_num][y] = Math.Sqrt(Math.Max(0, v));
                                                 break;
                                             case 2:
                                                 HList[gety, vt_range_num][local_number] = RecvData[local_number][gety, vt_range_num][y];
@@ -1006,7 +1006,7 @@ namespace MultiChannelAnemomaster
                                                 Ave[gety, vt_range_num][y] = CalcuHList[gety, vt_range_num].Average();
                                                 a = CalcuHList[gety, vt_range_num].Select(d => d * d).Sum();
                                                 v = a / CalcuHList[gety, vt_range_num].Count - Ave[gety, vt_range_num][y] * Ave[gety, vt_range_num][y];
-                                                Dev[gety, vt_range_num][y] = Math.Sqrt(v);
+                                                Dev[gety, vt_range_num][y] = Math.Sqrt(Math.Max(0, v));
                                                 break;
                                             default:
                                                 VList[gety, vt_range_num][local_number] = RecvData[local_number][gety, vt_range_num][y];
@@ -1017,7 +1017,7 @@ namespace MultiChannelAnemomaster
                                                 Ave[gety, vt_range_num][y] = CalcuVList[gety, vt_range_num].Average();
                                                 a = CalcuVList[gety, vt_range_num].Select(d => d * d).Sum();
                                                 v = a / CalcuVList[gety, vt_range_num].Count - Ave[gety, vt_range_num][y] * Ave[gety, vt_range_num][y];
-                                                Dev[gety, vt_range_num][y] = Math.Sqrt(v);
+                                                Dev[gety, vt_range_num][y] = Math.Sqrt(Math.Max(0, v));
                                                 break;
                                         }
                                     }

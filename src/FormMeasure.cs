@@ -481,6 +481,7 @@ namespace MultiChannelAnemomaster
                         break;
                     }
                 }
+                timer.Dispose();
 
                 if (RcvData_List.Count != 0)
                 {
@@ -740,10 +741,9 @@ namespace MultiChannelAnemomaster
         private void PanelsViewCheck()
         {
             // The size is an int divided by a float, so the ratios are fractional. Exactly the
-            // reference size means the window is back to normal. The last enlargement ratio is
-            // then inverted so the frame scaling below shrinks the graph frame back: for example,
-            // 586 × 1.5 = 879 when enlarged, and 879 × (1/1.5) = 586 on return.
-            if (this.Height / InitFormHeight == 1 || this.Width / InitFormWidth == 1)
+            // reference size in both dimensions means the window is back to normal. The last
+            // enlargement ratio is then inverted; the ratios go back to 1 after the layout below.
+            if (this.Height / InitFormHeight == 1 && this.Width / InitFormWidth == 1)
             {
                 // The first size event after a size below the reference is skipped, so restoring
                 // from minimized does not redo the layout.
@@ -841,10 +841,9 @@ namespace MultiChannelAnemomaster
             cmb_SelectMeasure.Location = ControlLocation[SizeCheck][10];
             cmb_SelectMeasure.Size = ControlSize[SizeCheck][8];
 
-            // The frame corner is multiplied rather than set, so its value depends on every ratio
-            // applied to it before.
-            frameRightBottomX *= Wratioh;
-            frameRightBottomY *= Hratioh;
+            // The frame corner is set from its reference size, so earlier ratios do not add up.
+            frameRightBottomX = 586 * (SizeCheck == 0 ? 1.0f : Wratioh);
+            frameRightBottomY = 338 * (SizeCheck == 0 ? 1.0f : Hratioh);
             GPB_ViewReset();
 
             int[] Btn_id = SelectedButtonList(cmb_SelectionHUB.SelectedIndex);

@@ -51,6 +51,7 @@ public class FileTests
             Assert.True(Ui.WaitFor(() => form.Cursor == Cursors.Default));
             Assert.Contains("series.csv", form.Text);
             Assert.Equal(3, Ui.Get<int>(form, "Numbering"));
+            Assert.Equal(3, Ui.Get<System.Collections.Generic.List<double>[,]>(form, "CalcuVList")[0, 0].Count);
             Assert.Equal(new[] { "HUB 01", "HUB 02", "HUB 03" }, Ui.Get<ComboBox>(form, "cmb_SelectionHUB").Items.Cast<string>());
             Ui.Call(form, "Btn_AllSelect_Click", null, null);
             Assert.Equal(double.Parse(last[1]), double.Parse(Cell(form, 0, 0)));

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 using MultiChannelAnemomaster;
 using MultiChannelAnemomaster.Properties;
@@ -64,6 +67,92 @@ public class FormMeasureTests
             startStop.PerformClick();
             Assert.Single(asked);
             Assert.True(closedAtEnd);
+        }
+        finally { Ui.Stop(form); }
+    });
+
+    /// <summary>Demo readings whose humidity is always 200.0 %, out of range.</summary>
+    sealed class NoHumidity : Random
+    {
+        int n;
+        public override int Next(int min, int max) => n++ % 3 == 2 ? 2000 : min + 1;
+    }
+
+    [Fact]
+    public void AveragingGoesOnForAQuantityWithNoValidReading() => Ui.Run(() =>
+    {
+        var form = Ui.Start(demo: true);
+        try
+        {
+            Assert.True(Ui.WaitFor(() => DataConfig.flg_Connection));
+            Ui.Set(form, "rand", new NoHumidity());
+            DataConfig.dc_flg_AverageMode = 1;
+            DataConfig.dc_AverageMode = 3;
+            DataConfig.dc_SamplingNumber = 3;
+            Ui.Measure(form);
+            Assert.Equal(3, Ui.Get<List<float>[,]>(form, "pointHDataList")[0, 0].Count);
+            Assert.Equal(65534, Ui.Get<List<float>[,]>(form, "pointHDataList")[0, 0][0]);
+        }
+        finally { DataConfig.dc_flg_AverageMode = 0; DataConfig.dc_AverageMode = 1; Ui.Stop(form); }
+    });
+
+    [Fact]
+    public void StatisticsAndAutoRangeLeaveOutWhatIsNoReading() => Ui.Run(() =>
+    {
+        var form = Ui.Start(demo: true);
+        try
+        {
+            Assert.True(Ui.WaitFor(() => DataConfig.flg_Connection));
+            // Equal readings have no spread, though rounding makes the variance a little below 0.
+            Ui.Get<List<double>[,]>(form, "CalcuVList")[0, 0].AddRange(new[] { 0.1, 0.1, 0.1 });
+            Ui.Call(form, "VelocityStatCalcu", 0, 0);
+            Assert.Equal(0, Ui.Get<double[,][]>(form, "Dev")[0, 0][0]);
+
+            var speeds = Ui.Get<List<float>[,]>(form, "pointVDataList")[0, 0];
+            float Range(params float[] readings)
+            {
+                DataConfig.dc_SelectionIndexV = 0;
+                speeds.Clear();
+                speeds.AddRange(readings);
+                Ui.Call(form, "GetYRange");
+                return Ui.Get<float[]>(form, "YRange")[0];
+            }
+            Assert.Equal(Range(5), Range(5, 65535));
+        }
+        finally { DataConfig.dc_SelectionIndexV = 0; Ui.Stop(form); }
+    });
+
+    [Fact]
+    public void NothingSelectedOrLeftToFetchIsNoError() => Ui.Run(() =>
+    {
+        var form = Ui.Start(demo: true);
+        try
+        {
+            Assert.True(Ui.WaitFor(() => DataConfig.flg_Connection));
+            Ui.Call(form, "Btn_NonSelected_Click", null, null);
+            var t = Ui.Get<CheckBox>(form, "ckb_T");
+            t.Checked = !t.Checked;
+
+            Ui.Set(form, "TaskExitFlg", true);
+            Ui.Call(form, "LackOfMeasureDataGet");
+        }
+        finally { Ui.Set(form, "TaskExitFlg", false); Ui.Stop(form); }
+    });
+
+    [Fact]
+    public void EnlargingTheWindowScalesTheGraphFrameFromItsOwnSize() => Ui.Run(() =>
+    {
+        var form = Ui.Start(demo: true);
+        try
+        {
+            Assert.True(Ui.WaitFor(() => DataConfig.flg_Connection));
+            Assert.Equal(new Size(1002, 600), form.Size);
+            form.Size = new Size(1202, 600);
+            form.Size = new Size(1503, 600);
+            Assert.Equal(586 * 1.5f, Ui.Get<float>(form, "frameRightBottomX"), 2);
+            Assert.Equal(338f, Ui.Get<float>(form, "frameRightBottomY"), 2);
+            form.Size = new Size(1002, 600);
+            Assert.Equal(586f, Ui.Get<float>(form, "frameRightBottomX"), 2);
         }
         finally { Ui.Stop(form); }
     });

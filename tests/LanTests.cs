@@ -36,6 +36,8 @@ public class LanTests
             var asked = Ui.Answer(Resources.MSG_MEASURE_END_QUESTION_TITLE, DialogResult.OK);
             var startStop = Ui.Get<Button>(form, "btn_StartStop");
             startStop.PerformClick();
+            Assert.True(Ui.WaitFor(() => form.Cursor == Cursors.WaitCursor));
+            startStop.PerformClick();   // a second click while it connects does nothing
             var counts = Ui.Get<int[]>(form, "RecvCount");
             Assert.True(Ui.WaitFor(() => counts[0] >= 5 && counts[1] >= 5));
             startStop.PerformClick();

@@ -67,6 +67,8 @@ static class Ui
         return f != null ? (T)f.GetValue(o is Type ? null : o) : (T)t.GetProperty(name, Any).GetValue(o);
     }
 
+    public static void Set(object o, string name, object value) => o.GetType().GetField(name, Any).SetValue(o, value);
+
     public static object Call(object o, string name, params object[] args)
     {
         return o.GetType().GetMethod(name, Any).Invoke(o, args);
