@@ -13,12 +13,11 @@ namespace MultiChannelAnemomaster
 
         public static Byte[] StringToByte(String InString)
         {
-            string[] ByteStrings = InString.Split(" ".ToCharArray());
-            // Every token except the last becomes a byte, to match the trailing space ByteToString
-            // writes. "1A 02 " gives {0x1A, 0x02}, but without the trailing space the final byte
-            // is lost.
-            Byte[] ByteOut = new Byte[ByteStrings.Length - 1];
-            for (int i = 0; i < ByteStrings.Length - 1; i++) ByteOut[i] = Convert.ToByte("0x" + ByteStrings[i], 16);
+            string[] ByteStrings = InString.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            // Every token becomes a byte, with or without the trailing space ByteToString writes:
+            // "1A 02 " and "1A  02" both give {0x1A, 0x02}.
+            Byte[] ByteOut = new Byte[ByteStrings.Length];
+            for (int i = 0; i < ByteStrings.Length; i++) ByteOut[i] = Convert.ToByte("0x" + ByteStrings[i], 16);
             return ByteOut;
 
         }

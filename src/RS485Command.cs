@@ -209,11 +209,10 @@ namespace MultiChannelAnemomaster
             double resolution = 0;
             int Check_Sum = 0;
 
-            // The frame is unescaped first, so the CRC and every offset below refer to raw bytes.
-            Data = DataReChg(Data);
-
             try
             {
+                // The frame is unescaped first, so the CRC and every offset below refer to raw bytes.
+                Data = DataReChg(Data);
                 //CRC_Data切り取り
                 Check_Data = new byte[Data.Length - 3];
                 // This takes everything except CRC1, CRC2 and the tail. A frame shorter than three
@@ -470,7 +469,7 @@ namespace MultiChannelAnemomaster
                             Check_Data = new byte[4];
                             for (int j = 0; j < 12; j++)
                             {
-                                for (int k = 1; k < 4; k++)
+                                for (int k = 0; k < 4; k++)
                                     Check_Data[k] = Data[4 * j + k + 302 + Send_Data_Cnt];
                                 Data_Format.Add(BitConverter.ToSingle(Check_Data, 0).ToString());
                             }
@@ -525,7 +524,7 @@ namespace MultiChannelAnemomaster
                             for (int j = 0; j < 5; j++)
                             {
                                 for (int k = 0; k < 4; k++)
-                                    Check_Data[k] = Data[4 * j + k + 13 + Send_Data_Cnt];
+                                    Check_Data[k] = Data[4 * j + k + 12 + Send_Data_Cnt];
                                 Data_Format.Add(BitConverter.ToSingle(Check_Data, 0).ToString());
                             }
                             Check_Data = new byte[4];

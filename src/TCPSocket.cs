@@ -54,6 +54,7 @@ namespace MultiChannelAnemomaster
             catch
             {
                 DataConfig.WriteLineFunc("Socket connect 失敗...");
+                clientSocket.Close();
                 return false;
             }
         }
@@ -78,12 +79,14 @@ namespace MultiChannelAnemomaster
 
         #region 受信データ
         /// <summary>
-        /// Replaces bReadDataBuf with a new zeroed array and polls until one Read returns data or
-        /// Timeup exceeds 3. A single Read may return fewer bytes than requested.
+        /// Replaces bReadDataBuf with a new array of 0xFF, which stays when no reply comes, and
+        /// polls until one Read returns data or Timeup exceeds 3. A single Read may return fewer
+        /// bytes than requested. While the background task reads the stream, its next frame is
+        /// the reply.
         /// </summary>
         public byte[] Read(ref byte[] bReadDataBuf, int WriteBytesLength)
         {
-            bReadDataBuf = new byte[WriteBytesLength];
+            bReadDataBuf = Enumerable.Repeat((byte)0xFF, WriteBytesLength).ToArray();
             int iReadIndex = 0;
             Timeup = 0;
             System.Threading.TimerCallback timeCallback = new System.Threading.TimerCallback(TimeUpCnt);
@@ -97,7 +100,11 @@ namespace MultiChannelAnemomaster
                 {
                     NetworkStream rcvStream = new NetworkStream(clientSocket);
 
-                    if (rcvStream.DataAvailable)
+                    if (running)
+                    {
+                        if (RcvData_TCP.TryTake(out byte[] frame)) { bReadDataBuf = frame; iReadIndex = frame.Length; }
+                    }
+                    else if (rcvStream.DataAvailable)
                     {
                         iReadIndex = rcvStream.Read(bReadDataBuf, 0, bReadDataBuf.Length);
                         Application.DoEvents();

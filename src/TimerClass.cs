@@ -21,7 +21,8 @@ namespace MultiChannelAnemomaster
             timer.Elapsed += (o, e) =>
             {
                 // The inner timer ticks about every millisecond, and this test decides when a real
-                // tick is due.
+                // tick is due. Its ticks can overlap, so the test and the update are taken together.
+                lock (timer)
                 if (DateTime.Now.Ticks / 10000 - lastTime >= Interval)
                 {
                     // Handlers run on the thread pool, so a slow one can overlap the next.

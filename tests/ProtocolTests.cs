@@ -79,4 +79,42 @@ public class ProtocolTests
         sock.Disconnect();
         listener.Stop();
     }
+
+    [Fact]
+    public void SettingsReplyFloatsHexTextAndAnEmptyFrameDecode()
+    {
+        var cmd = new RS485Command();
+        var payload = new List<byte> { 0x03, 0x01 };
+        for (int i = 0; i < 5; i++) payload.AddRange(new byte[] { 0x00, (byte)(i + 1) });
+        float[] floats = { 1.5f, 2.5f, 3.5f, 4.5f, 5.5f, 6.5f, 7.5f };
+        foreach (float f in floats) payload.AddRange(BitConverter.GetBytes(f));
+        string[] d = cmd.Retrieve_Data(cmd.SendCommand(payload.Count + 3, 0x44, payload.ToArray()));
+        Assert.Equal(new[] { "1", "2", "3", "4", "5" }, d.Skip(2).Take(5));
+        Assert.Equal(floats.Select(f => f.ToString()), d.Skip(7));
+
+        Assert.Empty(cmd.Retrieve_Data(new byte[0]));
+        Assert.Equal(new byte[] { 0x1A, 0x02 }, HexCon.StringToByte("1A  02"));
+    }
+
+    [Fact]
+    public void TcpSocketWriteReadTakesTheReplyOrReportsNone()
+    {
+        var device = new DeviceStandIn.Device();
+        var sock = new TCPSocket();
+        Assert.True(sock.Connect("127.0.0.1", device.Start(0)));
+        byte[] ask = new RS485Command().SendCommand(3, 0x20, new byte[0]);
+        byte[] reply = null;
+        Assert.True(sock.Write_Read_Data(ask, ask.Length, ref reply, 64, 10));
+        Assert.Equal(new[] { "12.34.56.78" }, new RS485Command().Retrieve_Data(reply));
+        sock.Disconnect();
+        device.Stop();
+
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        Assert.True(sock.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+        using (listener.AcceptTcpClient())
+            Assert.False(sock.Write_Read_Data(ask, ask.Length, ref reply, 64, 10));
+        sock.Disconnect();
+        listener.Stop();
+    }
 }
