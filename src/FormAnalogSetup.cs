@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace MultiChannelAnemomaster
@@ -47,6 +48,7 @@ namespace MultiChannelAnemomaster
         public int[,] ANA_IV = new int[12, 12];
         public bool[,] Checked = new bool[12, 12];
         public int[,] Ana_Range = new int[12, 12];
+        public bool[] AnaFlg = (bool[])DataConfig.dc_AnaFlg.Clone();
 
         private DataConfig.Dc_Probe[] Probe_Type = new DataConfig.Dc_Probe[12];
         private DataConfig.Dc_Conn[] HUnit_Type = new DataConfig.Dc_Conn[12];
@@ -79,9 +81,9 @@ namespace MultiChannelAnemomaster
             UpDownSetup();
             try
             {
-                // With no analog unit listed, SelectedIndex is -1 and the lookup throws, so the
+                // With no analog unit listed, nothing is selected and the lookup throws, so the
                 // label is blanked.
-                SerialNolabel.Text = HUnit_Type[cmb_SelectionAnalog.SelectedIndex].SerialNo;
+                SerialNolabel.Text = AUnit_Type[SelectedAnalog()].SerialNo;
             }
             catch
             {
@@ -98,6 +100,7 @@ namespace MultiChannelAnemomaster
             DataConfig.dc_ANA_IV = ANA_IV;
             DataConfig.dc_Checked = Checked;
             DataConfig.dc_Range = Ana_Range;
+            DataConfig.dc_AnaFlg = AnaFlg;
 
             this.Close();
         }
@@ -298,7 +301,9 @@ namespace MultiChannelAnemomaster
             int selectBTN = cmb_SelectionAnalog.SelectedIndex;
             // Setting the hub fires SaveHUBNum only when the index changes. That call rebuilds
             // this row's channel list from the chosen hub.
-            cmb_HUBNum[i].SelectedIndex = HUBNum[selectBTN, i];
+            // HUBNum holds the hub number, not the list position, because the list skips hubs
+            // with ID 99; a hub no longer listed leaves nothing selected.
+            cmb_HUBNum[i].SelectedIndex = cmb_HUBNum[i].Items.IndexOf(HUBNumList.ElementAtOrDefault(HUBNum[selectBTN, i]) ?? "");
             if (cmb_ChaNum[i].Items.Count > 0)
             {
                 // ChaNum holds the channel number, not the list position, because the list skips
@@ -327,7 +332,14 @@ namespace MultiChannelAnemomaster
                 AnaRange[i].SelectedIndex = 0;
             }
             DomainUDEnabled(ckb_CH[i].Checked, i);
-            SerialNolabel.Text = AUnit_Type[cmb_SelectionAnalog.SelectedIndex].SerialNo;
+            SerialNolabel.Text = AUnit_Type[SelectedAnalog()].SerialNo;
+        }
+
+        /// <summary>The analog unit shown: the list skips units with ID 99, so its entry ends with the unit's number.</summary>
+        private int SelectedAnalog()
+        {
+            string item = (string)cmb_SelectionAnalog.SelectedItem;
+            return int.Parse(item.Substring(item.Length - 2)) - 1;
         }
 
         private void Ckb_CH_CheckedChanged(object sender, EventArgs e)
@@ -341,14 +353,14 @@ namespace MultiChannelAnemomaster
             {
                 if (Checked[cmb_SelectionAnalog.SelectedIndex,i] == false)
                 {
-                    // dc_AnaFlg is written straight into DataConfig, without waiting for Save. It
+                    // AnaFlg, like the other settings here, reaches DataConfig only on Save. It
                     // ends true if any channel of the selected unit is checked and false if none
                     // are.
-                    DataConfig.dc_AnaFlg[cmb_SelectionAnalog.SelectedIndex] = false;
+                    AnaFlg[cmb_SelectionAnalog.SelectedIndex] = false;
                 }
                 else
                 {
-                    DataConfig.dc_AnaFlg[cmb_SelectionAnalog.SelectedIndex] = true;
+                    AnaFlg[cmb_SelectionAnalog.SelectedIndex] = true;
                     break;
                 }
             }
@@ -398,7 +410,7 @@ namespace MultiChannelAnemomaster
         private void SaveHUBNum(object sender, EventArgs e)
         {
             ComboBox cb = (ComboBox)sender;
-            HUBNum[cmb_SelectionAnalog.SelectedIndex, cb.TabIndex/2] = cb.SelectedIndex;
+            HUBNum[cmb_SelectionAnalog.SelectedIndex, cb.TabIndex/2] = Array.IndexOf(HUBNumList, cb.SelectedItem);
 
             ChaNumChange(cb.TabIndex/2);
         }
@@ -408,7 +420,8 @@ namespace MultiChannelAnemomaster
             // Clearing the items can leave no selection, which SaveChaNum tolerates through its
             // catch.
             if (cmb_ChaNum[index] != null) cmb_ChaNum[index].Items.Clear();
-            int idx = cmb_HUBNum[index].SelectedIndex;
+            int idx = Array.IndexOf(HUBNumList, cmb_HUBNum[index].SelectedItem);
+            if (idx < 0) return;
             for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
             {
                 if (Probe_Type[idx].ID[j] != 99)

@@ -134,8 +134,8 @@ namespace MultiChannelAnemomaster
                 }
             }
 
-            // This compares text, so "050" against a stored 50 counts as a change.
-            if (DataConfig.GRAPHXMAXI.ToString() != cmb_Xaxis.Text)
+            // This compares numbers, as Save stores them, so "050" against a stored 50 is no change.
+            if (!int.TryParse(cmb_Xaxis.Text, out int points) || DataConfig.GRAPHXMAXI != points)
             {
                 SettingAfter = true;
             }

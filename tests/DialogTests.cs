@@ -133,6 +133,21 @@ public class DialogTests
         try
         {
             Assert.True(Ui.WaitFor(() => DataConfig.flg_Connection, 30000));
+            // Closing without Save keeps every setting, the analog output flag too.
+            var asked = Ui.Answer(Resources.MSG_SAVE_TITLE, DialogResult.OK);
+            string serial = null;
+            var discarded = Ui.When("アナログ出力設定", f =>
+            {
+                serial = Ui.Get<Label>(f, "SerialNolabel").Text;
+                Ui.Get<CheckBox[]>(f, "ckb_CH")[0].Checked = true;
+                Ui.Get<Button>(f, "btn_Close").PerformClick();
+            });
+            Ui.Call(form, "Tsm_AnalogSetup_Click", null, null);
+            Assert.Single(discarded);
+            Assert.Single(asked);
+            Assert.Equal(Ui.Get<DataConfig.Dc_Conn[]>(form, "AUnit_Type")[0].SerialNo, serial);
+            Assert.False(DataConfig.dc_AnaFlg[0]);
+
             var opened = Ui.When("アナログ出力設定", f =>
             {
                 Ui.Get<CheckBox[]>(f, "ckb_CH")[0].Checked = true;
@@ -157,7 +172,46 @@ public class DialogTests
             Ui.Stop(form); device.Stop();
             DataConfig.dc_Checked = new bool[12, 12];
             DataConfig.dc_ANA_IV = new int[12, 12];
+            DataConfig.dc_AnaFlg = new bool[12];
         }
+    });
+
+    [Fact]
+    public void SetupAndStateDialogsFollowTheListedHubNumbers() => Ui.Run(() =>
+    {
+        // Hub 1 is absent (ID 99); hub 2 has probes on channels 1 to 11.
+        var hubs = Enumerable.Range(0, 12).Select(i => new DataConfig.Dc_Conn { ID = i == 1 ? 4 : 99, SerialNo = "S" + i }).ToArray();
+        var analog = Enumerable.Range(0, 12).Select(i => new DataConfig.Dc_Conn { ID = i == 0 ? 5 : 99, SerialNo = "A" + i }).ToArray();
+        var probes = Enumerable.Range(0, 12).Select(i => new DataConfig.Dc_Probe
+        {
+            ID = new int[12],
+            Connection = Enumerable.Range(0, 12).Select(ch => i == 1 && ch == 11 ? 2 : 0).ToArray(),
+            SerialNo = Enumerable.Repeat(i.ToString(), 12).ToArray(),
+            ModelName = Enumerable.Repeat("M" + i, 12).ToArray(),
+            Type = Enumerable.Repeat("VTH", 12).ToArray(),
+        }).ToArray();
+
+        var state = Show(new FormConnection { HUnit_Value = hubs, Probe_Value = probes });
+        Assert.Equal("S1", Ui.Get<Label>(state, "SerialNolabel").Text);
+        Assert.Equal("0000001 M1", Ui.Get<Label>(state, "lbl_Ch01_Btn").Text);
+        state.Close();
+        state = Show(new FormConnection { HUnit_Value = hubs.Select(h => new DataConfig.Dc_Conn { ID = 99 }).ToArray(), Probe_Value = probes });
+        Assert.Empty(Ui.Get<ComboBox>(state, "cmb_SelectionHUB").Items);
+        state.Close();
+
+        DataConfig.dc_HUBNum[0, 0] = 1;   // hub 2
+        DataConfig.dc_HUBNum[0, 1] = 5;   // a hub no longer listed
+        Ui.Answer(Resources.MSG_SAVE_TITLE, DialogResult.OK);
+        var setup = Show(new FormAnalogSetup { HUnit_Value = hubs, AUnit_Value = analog, Probe_Value = probes });
+        try
+        {
+            var hubNum = Ui.Get<ComboBox[]>(setup, "cmb_HUBNum");
+            Assert.Equal("HUB 02", hubNum[0].SelectedItem);
+            Assert.Equal(11, Ui.Get<ComboBox[]>(setup, "cmb_ChaNum")[0].Items.Count);
+            Assert.Equal(-1, hubNum[1].SelectedIndex);
+            Assert.Equal("A0", Ui.Get<Label>(setup, "SerialNolabel").Text);
+        }
+        finally { setup.Close(); DataConfig.dc_HUBNum = new int[12, 12]; }
     });
 
     [Fact]
