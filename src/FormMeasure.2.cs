@@ -49,20 +49,20 @@ namespace MultiChannelAnemomaster
             {
                 // The cast truncates. Example: X = 101 with W = 1.5 gives 151.5, which is stored
                 // as 151.
-                ControlLocation[1][0] = new Point((int)(gpb_Operation.Location.X * W), (int)(gpb_Operation.Location.Y * H));
-                ControlLocation[1][1] = new Point((int)(cmb_SelectionHUB.Location.X * W), (int)(cmb_SelectionHUB.Location.Y * H));
-                ControlLocation[1][2] = new Point((int)(btn_NonSelected.Location.X * W), (int)(btn_NonSelected.Location.Y * H));
-                ControlLocation[1][3] = new Point((int)(btn_AllSelect.Location.X * W), (int)(btn_AllSelect.Location.Y * H));
-                ControlLocation[1][4] = new Point((int)(btn_StartStop.Location.X * W), (int)(btn_StartStop.Location.Y * H));
-                ControlLocation[1][5] = new Point((int)(gpb_MeasuredValueView.Location.X * W), (int)(gpb_MeasuredValueView.Location.Y * H));
-                ControlLocation[1][6] = new Point((int)(ckb_V.Location.X * W), (int)(ckb_V.Location.Y * H));
-                ControlLocation[1][7] = new Point((int)(ckb_T.Location.X * W), (int)(ckb_T.Location.Y * H));
-                ControlLocation[1][8] = new Point((int)(ckb_H.Location.X * W), (int)(ckb_H.Location.Y * H));
-                ControlLocation[1][9] = new Point((int)(btn_RangeSetup.Location.X * W), (int)(btn_RangeSetup.Location.Y * H));
-                ControlLocation[1][10] = new Point((int)(cmb_SelectMeasure.Location.X * W), (int)(cmb_SelectMeasure.Location.Y * H));
+                ControlLocation[1][0] = new Point((int)(ControlLocation[0][0].X * W), (int)(ControlLocation[0][0].Y * H));
+                ControlLocation[1][1] = new Point((int)(ControlLocation[0][1].X * W), (int)(ControlLocation[0][1].Y * H));
+                ControlLocation[1][2] = new Point((int)(ControlLocation[0][2].X * W), (int)(ControlLocation[0][2].Y * H));
+                ControlLocation[1][3] = new Point((int)(ControlLocation[0][3].X * W), (int)(ControlLocation[0][3].Y * H));
+                ControlLocation[1][4] = new Point((int)(ControlLocation[0][4].X * W), (int)(ControlLocation[0][4].Y * H));
+                ControlLocation[1][5] = new Point((int)(ControlLocation[0][5].X * W), (int)(ControlLocation[0][5].Y * H));
+                ControlLocation[1][6] = new Point((int)(ControlLocation[0][6].X * W), (int)(ControlLocation[0][6].Y * H));
+                ControlLocation[1][7] = new Point((int)(ControlLocation[0][7].X * W), (int)(ControlLocation[0][7].Y * H));
+                ControlLocation[1][8] = new Point((int)(ControlLocation[0][8].X * W), (int)(ControlLocation[0][8].Y * H));
+                ControlLocation[1][9] = new Point((int)(ControlLocation[0][9].X * W), (int)(ControlLocation[0][9].Y * H));
+                ControlLocation[1][10] = new Point((int)(ControlLocation[0][10].X * W), (int)(ControlLocation[0][10].Y * H));
                 for (int i = 0; i < DataConfig.MAX_BTNHUB_NUM; i++)
                 {
-                    ControlLocation[1][11 + i] = new Point((int)(btn_Chxx[i].Location.X * W), (int)(btn_Chxx[i].Location.Y * H));
+                    ControlLocation[1][11 + i] = new Point((int)(ControlLocation[0][11 + i].X * W), (int)(ControlLocation[0][11 + i].Y * H));
                 }
             }
 
@@ -87,18 +87,18 @@ namespace MultiChannelAnemomaster
             
             if (ControlSize[1][0].Height == 0)
             {
-                ControlSize[1][0] = new Size((int)(cmb_SelectionHUB.Size.Width * W), (int)(cmb_SelectionHUB.Size.Height * H));
-                ControlSize[1][1] = new Size((int)(btn_NonSelected.Size.Width * W), (int)(btn_NonSelected.Size.Height * H));
-                ControlSize[1][2] = new Size((int)(btn_AllSelect.Size.Width * W), (int)(btn_AllSelect.Size.Height * H));
-                ControlSize[1][3] = new Size((int)(btn_StartStop.Size.Width * W), (int)(btn_StartStop.Size.Height * H));
-                ControlSize[1][4] = new Size((int)(ckb_V.Size.Width * W), (int)(ckb_V.Size.Height * H));
-                ControlSize[1][5] = new Size((int)(ckb_T.Size.Width * W), (int)(ckb_T.Size.Height * H));
-                ControlSize[1][6] = new Size((int)(ckb_H.Size.Width * W), (int)(ckb_H.Size.Height * H));
-                ControlSize[1][7] = new Size((int)(btn_RangeSetup.Size.Width * W), (int)(btn_RangeSetup.Size.Height * H));
-                ControlSize[1][8] = new Size((int)(cmb_SelectMeasure.Size.Width * W), (int)(cmb_SelectMeasure.Size.Height * H));
+                ControlSize[1][0] = new Size((int)(ControlSize[0][0].Width * W), (int)(ControlSize[0][0].Height * H));
+                ControlSize[1][1] = new Size((int)(ControlSize[0][1].Width * W), (int)(ControlSize[0][1].Height * H));
+                ControlSize[1][2] = new Size((int)(ControlSize[0][2].Width * W), (int)(ControlSize[0][2].Height * H));
+                ControlSize[1][3] = new Size((int)(ControlSize[0][3].Width * W), (int)(ControlSize[0][3].Height * H));
+                ControlSize[1][4] = new Size((int)(ControlSize[0][4].Width * W), (int)(ControlSize[0][4].Height * H));
+                ControlSize[1][5] = new Size((int)(ControlSize[0][5].Width * W), (int)(ControlSize[0][5].Height * H));
+                ControlSize[1][6] = new Size((int)(ControlSize[0][6].Width * W), (int)(ControlSize[0][6].Height * H));
+                ControlSize[1][7] = new Size((int)(ControlSize[0][7].Width * W), (int)(ControlSize[0][7].Height * H));
+                ControlSize[1][8] = new Size((int)(ControlSize[0][8].Width * W), (int)(ControlSize[0][8].Height * H));
                 for (int i = 0; i < DataConfig.MAX_BTNHUB_NUM; i++)
                 {
-                    ControlSize[1][9 + i] = new Size((int)(btn_Chxx[i].Size.Width * W), (int)(btn_Chxx[i].Size.Height * H));
+                    ControlSize[1][9 + i] = new Size((int)(ControlSize[0][9 + i].Width * W), (int)(ControlSize[0][9 + i].Height * H));
                 }
             }
 
@@ -112,17 +112,17 @@ namespace MultiChannelAnemomaster
 
             if (GroupBoxForm[1][0] == 0)
             {
-                GroupBoxForm[1][0] = (int)(gpb_Operation.Width * W);
-                GroupBoxForm[1][1] = (int)(gpb_Operation.Height * H);
-                GroupBoxForm[1][2] = (int)(gpb_MeasuredValueView.Width * W);
-                GroupBoxForm[1][3] = (int)(gpb_MeasuredValueView.Height * H);
+                GroupBoxForm[1][0] = (int)(GroupBoxForm[0][0] * W);
+                GroupBoxForm[1][1] = (int)(GroupBoxForm[0][1] * H);
+                GroupBoxForm[1][2] = (int)(GroupBoxForm[0][2] * W);
+                GroupBoxForm[1][3] = (int)(GroupBoxForm[0][3] * H);
             }
 
             if (RangeSetupFont[0] == 0)
                 RangeSetupFont[0] = btn_RangeSetup.Font.Size;
             // The scaled font uses Wratioh, not W or H.
             if (RangeSetupFont[1] == 0)
-                RangeSetupFont[1] = btn_RangeSetup.Font.Size * Wratioh;
+                RangeSetupFont[1] = RangeSetupFont[0] * Wratioh;
         }
 
         private void Tsm_FileNew_Click(object sender, EventArgs e)

@@ -147,12 +147,16 @@ public class FormMeasureTests
         {
             Assert.True(Ui.WaitFor(() => DataConfig.flg_Connection));
             Assert.Equal(new Size(1002, 600), form.Size);
+            var operation = Ui.Get<GroupBox>(form, "gpb_Operation");
+            int width = operation.Width;
             form.Size = new Size(1202, 600);
             form.Size = new Size(1503, 600);
+            Assert.Equal((int)(width * 1.5f), operation.Width);
             Assert.Equal(586 * 1.5f, Ui.Get<float>(form, "frameRightBottomX"), 2);
             Assert.Equal(338f, Ui.Get<float>(form, "frameRightBottomY"), 2);
             form.Size = new Size(1002, 600);
             Assert.Equal(586f, Ui.Get<float>(form, "frameRightBottomX"), 2);
+            Assert.Equal(width, operation.Width);
         }
         finally { Ui.Stop(form); }
     });
