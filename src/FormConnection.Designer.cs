@@ -59,59 +59,60 @@ namespace MultiChannelAnemomaster
         // 切り替えたときの再表示
         private void Display()
         {
-            SerialNolabel.Text = HUnit_Type[SelectedHub].SerialNo;
+            int hub = SelectedHub;
+            SerialNolabel.Text = HUnit_Type[hub].SerialNo;
 
-            if (Probe_Type[SelectedHub].Connection[0] != 2) lbl_Ch01_Btn.Text = Probe_Type[SelectedHub].SerialNo[0].PadLeft(7, '0') + " " + Probe_Type[SelectedHub].ModelName[0];
+            if (Probe_Type[hub].Connection[0] != 2) lbl_Ch01_Btn.Text = Probe_Type[hub].SerialNo[0].PadLeft(7, '0') + " " + Probe_Type[hub].ModelName[0];
             else lbl_Ch01_Btn.Text = "                         ";
 
-            if (Probe_Type[SelectedHub].Connection[1] != 2) lbl_Ch02_Btn.Text = Probe_Type[SelectedHub].SerialNo[1].PadLeft(7, '0') + " " + Probe_Type[SelectedHub].ModelName[1];
+            if (Probe_Type[hub].Connection[1] != 2) lbl_Ch02_Btn.Text = Probe_Type[hub].SerialNo[1].PadLeft(7, '0') + " " + Probe_Type[hub].ModelName[1];
             else lbl_Ch02_Btn.Text = "                         ";
-            if (Probe_Type[SelectedHub].Connection[2] != 2) lbl_Ch03_Btn.Text = Probe_Type[SelectedHub].SerialNo[2].PadLeft(7, '0') + " " + Probe_Type[SelectedHub].ModelName[2];
+            if (Probe_Type[hub].Connection[2] != 2) lbl_Ch03_Btn.Text = Probe_Type[hub].SerialNo[2].PadLeft(7, '0') + " " + Probe_Type[hub].ModelName[2];
             else lbl_Ch03_Btn.Text = "                         ";
-            if (Probe_Type[SelectedHub].Connection[3] != 2) lbl_Ch04_Btn.Text = Probe_Type[SelectedHub].SerialNo[3].PadLeft(7, '0') + " " + Probe_Type[SelectedHub].ModelName[3];
+            if (Probe_Type[hub].Connection[3] != 2) lbl_Ch04_Btn.Text = Probe_Type[hub].SerialNo[3].PadLeft(7, '0') + " " + Probe_Type[hub].ModelName[3];
             else lbl_Ch04_Btn.Text = "                         ";
-            if (Probe_Type[SelectedHub].Connection[4] != 2) lbl_Ch05_Btn.Text = Probe_Type[SelectedHub].SerialNo[4].PadLeft(7, '0') + " " + Probe_Type[SelectedHub].ModelName[4];
+            if (Probe_Type[hub].Connection[4] != 2) lbl_Ch05_Btn.Text = Probe_Type[hub].SerialNo[4].PadLeft(7, '0') + " " + Probe_Type[hub].ModelName[4];
             else lbl_Ch05_Btn.Text = "                         ";
-            if (Probe_Type[SelectedHub].Connection[5] != 2) lbl_Ch06_Btn.Text = Probe_Type[SelectedHub].SerialNo[5].PadLeft(7, '0') + " " + Probe_Type[SelectedHub].ModelName[5];
+            if (Probe_Type[hub].Connection[5] != 2) lbl_Ch06_Btn.Text = Probe_Type[hub].SerialNo[5].PadLeft(7, '0') + " " + Probe_Type[hub].ModelName[5];
             else lbl_Ch06_Btn.Text = "                         ";
-            if (Probe_Type[SelectedHub].Connection[6] != 2) lbl_Ch07_Btn.Text = Probe_Type[SelectedHub].SerialNo[6].PadLeft(7, '0') + " " + Probe_Type[SelectedHub].ModelName[6];
+            if (Probe_Type[hub].Connection[6] != 2) lbl_Ch07_Btn.Text = Probe_Type[hub].SerialNo[6].PadLeft(7, '0') + " " + Probe_Type[hub].ModelName[6];
             else lbl_Ch07_Btn.Text = "                         ";
-            if (Probe_Type[SelectedHub].Connection[7] != 2) lbl_Ch08_Btn.Text = Probe_Type[SelectedHub].SerialNo[7].PadLeft(7, '0') + " " + Probe_Type[SelectedHub].ModelName[7];
+            if (Probe_Type[hub].Connection[7] != 2) lbl_Ch08_Btn.Text = Probe_Type[hub].SerialNo[7].PadLeft(7, '0') + " " + Probe_Type[hub].ModelName[7];
             else lbl_Ch08_Btn.Text = "                         ";
-            if (Probe_Type[SelectedHub].Connection[8] != 2) lbl_Ch09_Btn.Text = Probe_Type[SelectedHub].SerialNo[8].PadLeft(7, '0') + " " + Probe_Type[SelectedHub].ModelName[8];
+            if (Probe_Type[hub].Connection[8] != 2) lbl_Ch09_Btn.Text = Probe_Type[hub].SerialNo[8].PadLeft(7, '0') + " " + Probe_Type[hub].ModelName[8];
             else lbl_Ch09_Btn.Text = "                         ";
-            if (Probe_Type[SelectedHub].Connection[9] != 2) lbl_Ch10_Btn.Text = Probe_Type[SelectedHub].SerialNo[9].PadLeft(7, '0') + " " + Probe_Type[SelectedHub].ModelName[9];
+            if (Probe_Type[hub].Connection[9] != 2) lbl_Ch10_Btn.Text = Probe_Type[hub].SerialNo[9].PadLeft(7, '0') + " " + Probe_Type[hub].ModelName[9];
             else lbl_Ch10_Btn.Text = "                         ";
-            if (Probe_Type[SelectedHub].Connection[10] != 2) lbl_Ch11_Btn.Text = Probe_Type[SelectedHub].SerialNo[10].PadLeft(7, '0') + " " + Probe_Type[SelectedHub].ModelName[10];
+            if (Probe_Type[hub].Connection[10] != 2) lbl_Ch11_Btn.Text = Probe_Type[hub].SerialNo[10].PadLeft(7, '0') + " " + Probe_Type[hub].ModelName[10];
             else lbl_Ch11_Btn.Text = "                         ";
-            if (Probe_Type[SelectedHub].Connection[11] != 2) lbl_Ch12_Btn.Text = Probe_Type[SelectedHub].SerialNo[11].PadLeft(7, '0') + " " + Probe_Type[SelectedHub].ModelName[11];
+            if (Probe_Type[hub].Connection[11] != 2) lbl_Ch12_Btn.Text = Probe_Type[hub].SerialNo[11].PadLeft(7, '0') + " " + Probe_Type[hub].ModelName[11];
             else lbl_Ch12_Btn.Text = "                         ";
 
-            lbl_01State.Text = ConnectionStateString[(int)Probe_Type[SelectedHub].Connection[0]];
-            lbl_02State.Text = ConnectionStateString[(int)Probe_Type[SelectedHub].Connection[1]];
-            lbl_03State.Text = ConnectionStateString[(int)Probe_Type[SelectedHub].Connection[2]];
-            lbl_04State.Text = ConnectionStateString[(int)Probe_Type[SelectedHub].Connection[3]];
-            lbl_05State.Text = ConnectionStateString[(int)Probe_Type[SelectedHub].Connection[4]];
-            lbl_06State.Text = ConnectionStateString[(int)Probe_Type[SelectedHub].Connection[5]];
-            lbl_07State.Text = ConnectionStateString[(int)Probe_Type[SelectedHub].Connection[6]];
-            lbl_08State.Text = ConnectionStateString[(int)Probe_Type[SelectedHub].Connection[7]];
-            lbl_09State.Text = ConnectionStateString[(int)Probe_Type[SelectedHub].Connection[8]];
-            lbl_10State.Text = ConnectionStateString[(int)Probe_Type[SelectedHub].Connection[9]];
-            lbl_11State.Text = ConnectionStateString[(int)Probe_Type[SelectedHub].Connection[10]];
-            lbl_12State.Text = ConnectionStateString[(int)Probe_Type[SelectedHub].Connection[11]];
+            lbl_01State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[0]];
+            lbl_02State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[1]];
+            lbl_03State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[2]];
+            lbl_04State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[3]];
+            lbl_05State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[4]];
+            lbl_06State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[5]];
+            lbl_07State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[6]];
+            lbl_08State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[7]];
+            lbl_09State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[8]];
+            lbl_10State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[9]];
+            lbl_11State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[10]];
+            lbl_12State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[11]];
 
-            pcb_01.Image = ConnectionStateBitmap[(int)Probe_Type[SelectedHub].Connection[0]];
-            pcb_02.Image = ConnectionStateBitmap[(int)Probe_Type[SelectedHub].Connection[1]];
-            pcb_03.Image = ConnectionStateBitmap[(int)Probe_Type[SelectedHub].Connection[2]];
-            pcb_04.Image = ConnectionStateBitmap[(int)Probe_Type[SelectedHub].Connection[3]];
-            pcb_05.Image = ConnectionStateBitmap[(int)Probe_Type[SelectedHub].Connection[4]];
-            pcb_06.Image = ConnectionStateBitmap[(int)Probe_Type[SelectedHub].Connection[5]];
-            pcb_07.Image = ConnectionStateBitmap[(int)Probe_Type[SelectedHub].Connection[6]];
-            pcb_08.Image = ConnectionStateBitmap[(int)Probe_Type[SelectedHub].Connection[7]];
-            pcb_09.Image = ConnectionStateBitmap[(int)Probe_Type[SelectedHub].Connection[8]];
-            pcb_10.Image = ConnectionStateBitmap[(int)Probe_Type[SelectedHub].Connection[9]];
-            pcb_11.Image = ConnectionStateBitmap[(int)Probe_Type[SelectedHub].Connection[10]];
-            pcb_12.Image = ConnectionStateBitmap[(int)Probe_Type[SelectedHub].Connection[11]];
+            pcb_01.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[0]];
+            pcb_02.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[1]];
+            pcb_03.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[2]];
+            pcb_04.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[3]];
+            pcb_05.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[4]];
+            pcb_06.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[5]];
+            pcb_07.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[6]];
+            pcb_08.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[7]];
+            pcb_09.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[8]];
+            pcb_10.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[9]];
+            pcb_11.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[10]];
+            pcb_12.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[11]];
         }
 
         // [Btn] 閉じるボタンをクリックしたとき
