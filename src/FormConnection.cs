@@ -88,31 +88,31 @@ namespace MultiChannelAnemomaster
             if (Probe_Type[hub].Connection[11] != 2) lbl_Ch12_Btn.Text = Probe_Type[hub].SerialNo[11].PadLeft(7, '0') + " " + Probe_Type[hub].ModelName[11];
             else lbl_Ch12_Btn.Text = "                         ";
 
-            lbl_01State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[0]];
-            lbl_02State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[1]];
-            lbl_03State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[2]];
-            lbl_04State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[3]];
-            lbl_05State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[4]];
-            lbl_06State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[5]];
-            lbl_07State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[6]];
-            lbl_08State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[7]];
-            lbl_09State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[8]];
-            lbl_10State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[9]];
-            lbl_11State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[10]];
-            lbl_12State.Text = ConnectionStateString[(int)Probe_Type[hub].Connection[11]];
+            lbl_01State.Text = ConnectionStateString[Probe_Type[hub].Connection[0]];
+            lbl_02State.Text = ConnectionStateString[Probe_Type[hub].Connection[1]];
+            lbl_03State.Text = ConnectionStateString[Probe_Type[hub].Connection[2]];
+            lbl_04State.Text = ConnectionStateString[Probe_Type[hub].Connection[3]];
+            lbl_05State.Text = ConnectionStateString[Probe_Type[hub].Connection[4]];
+            lbl_06State.Text = ConnectionStateString[Probe_Type[hub].Connection[5]];
+            lbl_07State.Text = ConnectionStateString[Probe_Type[hub].Connection[6]];
+            lbl_08State.Text = ConnectionStateString[Probe_Type[hub].Connection[7]];
+            lbl_09State.Text = ConnectionStateString[Probe_Type[hub].Connection[8]];
+            lbl_10State.Text = ConnectionStateString[Probe_Type[hub].Connection[9]];
+            lbl_11State.Text = ConnectionStateString[Probe_Type[hub].Connection[10]];
+            lbl_12State.Text = ConnectionStateString[Probe_Type[hub].Connection[11]];
 
-            pcb_01.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[0]];
-            pcb_02.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[1]];
-            pcb_03.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[2]];
-            pcb_04.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[3]];
-            pcb_05.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[4]];
-            pcb_06.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[5]];
-            pcb_07.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[6]];
-            pcb_08.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[7]];
-            pcb_09.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[8]];
-            pcb_10.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[9]];
-            pcb_11.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[10]];
-            pcb_12.Image = ConnectionStateBitmap[(int)Probe_Type[hub].Connection[11]];
+            pcb_01.Image = ConnectionStateBitmap[Probe_Type[hub].Connection[0]];
+            pcb_02.Image = ConnectionStateBitmap[Probe_Type[hub].Connection[1]];
+            pcb_03.Image = ConnectionStateBitmap[Probe_Type[hub].Connection[2]];
+            pcb_04.Image = ConnectionStateBitmap[Probe_Type[hub].Connection[3]];
+            pcb_05.Image = ConnectionStateBitmap[Probe_Type[hub].Connection[4]];
+            pcb_06.Image = ConnectionStateBitmap[Probe_Type[hub].Connection[5]];
+            pcb_07.Image = ConnectionStateBitmap[Probe_Type[hub].Connection[6]];
+            pcb_08.Image = ConnectionStateBitmap[Probe_Type[hub].Connection[7]];
+            pcb_09.Image = ConnectionStateBitmap[Probe_Type[hub].Connection[8]];
+            pcb_10.Image = ConnectionStateBitmap[Probe_Type[hub].Connection[9]];
+            pcb_11.Image = ConnectionStateBitmap[Probe_Type[hub].Connection[10]];
+            pcb_12.Image = ConnectionStateBitmap[Probe_Type[hub].Connection[11]];
         }
 
         // [Btn] 閉じるボタンをクリックしたとき

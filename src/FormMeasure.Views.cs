@@ -861,23 +861,23 @@ namespace MultiChannelAnemomaster
         {
 
             //Label サイズ変更(幅、高さ)
-            lbl_Kind[i].Size = new Size((int)((float)SELECT[0] * Wratioh), (int)(SELECT[1] * 80 / 479 * Hratioh));
+            lbl_Kind[i].Size = new Size((int)(SELECT[0] * Wratioh), (int)(SELECT[1] * 80 / 479 * Hratioh));
             //DataGridView サイズ変更(幅、高さ)
-            dataGridView[i].Size = new Size((int)((float)SELECT[0] * Wratioh), (int)((float)SELECT[1] * (float)Hratioh) - lbl_Kind[i].Height);
+            dataGridView[i].Size = new Size((int)(SELECT[0] * Wratioh), (int)(SELECT[1] * Hratioh) - lbl_Kind[i].Height);
             //DataGridView 配置変更(横、縦の位置指定)
             if (i < Separate)
             {
                 // Tables with an index below Separate fill the first column from the top, with a
                 // 25 px top margin and 6 px gaps.
-                lbl_Kind[i].Location = new Point((int)(6f * Wratioh), 25 + (i * (int)((float)SELECT[1] * (float)Hratioh)) + ((i % Separate) * 6));
-                dataGridView[i].Location = new Point((int)(6f * Wratioh), 25 + (i * (int)((float)SELECT[1] * (float)Hratioh)) + ((i % Separate) * 6) + (lbl_Kind[i].Height));
+                lbl_Kind[i].Location = new Point((int)(6f * Wratioh), 25 + (i * (int)(SELECT[1] * Hratioh)) + ((i % Separate) * 6));
+                dataGridView[i].Location = new Point((int)(6f * Wratioh), 25 + (i * (int)(SELECT[1] * Hratioh)) + ((i % Separate) * 6) + (lbl_Kind[i].Height));
             }
             else if (i >= Separate)
             {
                 // Later tables go to column i / Separate, row i % Separate. For example, with
                 // Separate 3, table 4 goes to column 1, row 1.
-                lbl_Kind[i].Location = new Point(6 + ((int)(i / Separate) * (int)((float)SELECT[0] * (float)Wratioh)) + ((int)(i / Separate) * 6), 25 + ((i % Separate) * (int)((float)SELECT[1] * (float)Hratioh)) + ((i % Separate) * 6));
-                dataGridView[i].Location = new Point(6 + ((int)(i / Separate) * (int)((float)SELECT[0] * (float)Wratioh)) + ((int)(i / Separate) * 6), 25 + ((i % Separate) * (int)((float)SELECT[1] * (float)Hratioh)) + ((i % Separate) * 6) + (lbl_Kind[i].Height));
+                lbl_Kind[i].Location = new Point(6 + ((i / Separate) * (int)(SELECT[0] * Wratioh)) + ((i / Separate) * 6), 25 + ((i % Separate) * (int)(SELECT[1] * Hratioh)) + ((i % Separate) * 6));
+                dataGridView[i].Location = new Point(6 + ((i / Separate) * (int)(SELECT[0] * Wratioh)) + ((i / Separate) * 6), 25 + ((i % Separate) * (int)(SELECT[1] * Hratioh)) + ((i % Separate) * 6) + (lbl_Kind[i].Height));
             }
         }
 
@@ -892,7 +892,7 @@ namespace MultiChannelAnemomaster
             {
                                 
                 //Label サイズ変更(幅、高さ)
-                lbl_KindGraph.Size = new Size((int)((float)SELECT[0] * (float)Wratioh), (int)((float)SELECT[1] * (float)Hratioh) * 80 / 479);
+                lbl_KindGraph.Size = new Size((int)(SELECT[0] * Wratioh), (int)(SELECT[1] * Hratioh) * 80 / 479);
                 //Label 配置変更(横、縦の位置指定)
                 lbl_KindGraph.Location = new Point((int)(6 * Wratioh), (int)(60 * Hratioh));
                 //Label フォント変更

@@ -130,9 +130,9 @@ namespace MultiChannelAnemomaster
         float SubframeLeftUpY = 23;
         float SubframeRightBottomX = 586;
         float SubframeRightBottomY = 328;
-        Font fnt15 = new Font("Meiryo UI", (int)15);
-        Font fnt10 = new Font("Meiryo UI", (int)10);
-        Font fnt8 = new Font("Meiryo UI", (int)8);
+        Font fnt15 = new Font("Meiryo UI", 15);
+        Font fnt10 = new Font("Meiryo UI", 10);
+        Font fnt8 = new Font("Meiryo UI", 8);
         StringFormat CenterNear = new StringFormat() { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Near };
         StringFormat FarCenter = new StringFormat() { Alignment = StringAlignment.Far, LineAlignment = StringAlignment.Center };
         StringFormat NearCenter = new StringFormat() { Alignment = StringAlignment.Near, LineAlignment = StringAlignment.Center };

@@ -384,12 +384,12 @@ namespace MultiChannelAnemomaster
                     }
                     // The count is clamped to 1–65535 but not floored. The count box's KeyPress
                     // filter rejects '.', so typed input is already whole.
-                    if (num > (decimal)65535)
+                    if (num > 65535)
                     {
                         txb_SamplingNum.Text = "65535";
-                        num = (decimal)65535;
+                        num = 65535;
                     }
-                    else if (num < (decimal)1)
+                    else if (num < 1)
                     {
                         txb_SamplingNum.Text = "1";
                         num = 1M;
@@ -433,12 +433,12 @@ namespace MultiChannelAnemomaster
                         interval = Math.Floor(interval * 10) / 10;
                         txb_SamplingInterval.Text = interval.ToString();
                     }
-                    if (num > (decimal)65535)
+                    if (num > 65535)
                     {
                         txb_SamplingNum.Text = "65535";
-                        num = (decimal)65535;
+                        num = 65535;
                     }
-                    else if (num < (decimal)1)
+                    else if (num < 1)
                     {
                         txb_SamplingNum.Text = "1";
                         num = 1M;
@@ -507,9 +507,9 @@ namespace MultiChannelAnemomaster
                     // Integer division by truncation, e.g. 10.0 / 3.0 = 3.333…, which is stored as
                     // 3. The cap to 65535 comes first, so the int cast below cannot overflow.
                     decimal num = (time / interval);
-                    if (num > (decimal)65535)
+                    if (num > 65535)
                     {
-                        num = (decimal)65535;
+                        num = 65535;
                     }
                     txb_SamplingNum.Text = ((int)num).ToString();
                     // Recomputes the time as interval × count, so a typed time snaps down to a
