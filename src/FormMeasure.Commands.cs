@@ -259,7 +259,7 @@ namespace MultiChannelAnemomaster
             
             byte[] getdata = new byte[i];
             string[][] getsep = new string[i][];
-            int getxx = 0;
+            int hubSlot = 0;
             int pro_cout = i;
 
             if (RcvData_List.Count != 0)
@@ -277,7 +277,7 @@ namespace MultiChannelAnemomaster
                 // ComposiArray holds slot indexes in the order units were reported, indexed by
                 // unit ID minus 3. Example: hubs with IDs 3 and 4 give ComposiArray [0, 1], and ID
                 // 4 maps to slot 1.
-                getxx = DataConfig.ComposiArray[HUnit_Type[i].ID - 3];
+                hubSlot = DataConfig.ComposiArray[HUnit_Type[i].ID - 3];
 
                 for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                 {
@@ -289,89 +289,89 @@ namespace MultiChannelAnemomaster
                     if (getsep[i][j * 13 + 1] != "0")
                     {
 
-                        int pc50 = int.Parse(getsep[i][j * 13 + 1]) - 1;
+                        int ch = int.Parse(getsep[i][j * 13 + 1]) - 1;
 
-                        Probe_Type[getxx].ID[pc50] = int.Parse(getsep[i][0]) & 0x1f;
-                        Probe_Type[getxx].SerialNo[pc50] = getsep[i][j * 13 + 2];
+                        Probe_Type[hubSlot].ID[ch] = int.Parse(getsep[i][0]) & 0x1f;
+                        Probe_Type[hubSlot].SerialNo[ch] = getsep[i][j * 13 + 2];
                         // The channel number is kept only when the probe reports a serial other
                         // than "0".
-                        if (Probe_Type[getxx].SerialNo[pc50] != "0")
+                        if (Probe_Type[hubSlot].SerialNo[ch] != "0")
                         {
-                            Probe_Type[getxx].CH[pc50] = int.Parse(getsep[i][j * 13 + 1]);
+                            Probe_Type[hubSlot].CH[ch] = int.Parse(getsep[i][j * 13 + 1]);
                         }
-                        Probe_Type[getxx].VR_D[pc50] = Double.Parse(getsep[i][j * 13 + 3]);
-                        Probe_Type[getxx].VR_U[pc50] = Double.Parse(getsep[i][j * 13 + 4]);
-                        Probe_Type[getxx].VT_D[pc50] = Double.Parse(getsep[i][j * 13 + 5]);
-                        Probe_Type[getxx].VT_U[pc50] = Double.Parse(getsep[i][j * 13 + 6]);
-                        Probe_Type[getxx].TR_D[pc50] = Double.Parse(getsep[i][j * 13 + 7]);
-                        Probe_Type[getxx].TR_U[pc50] = Double.Parse(getsep[i][j * 13 + 8]);
-                        Probe_Type[getxx].HR_D[pc50] = Double.Parse(getsep[i][j * 13 + 9]);
-                        Probe_Type[getxx].HR_U[pc50] = Double.Parse(getsep[i][j * 13 + 10]);
-                        Probe_Type[getxx].FirmVer[pc50] = getsep[i][j * 13 + 12];
-                        Probe_Type[getxx].ModelName[pc50] = getsep[i][j * 13 + 13];
-                        Probe_Type[getxx].CalibDate[pc50] = getsep[i][j * 13 + 11];
+                        Probe_Type[hubSlot].VR_D[ch] = Double.Parse(getsep[i][j * 13 + 3]);
+                        Probe_Type[hubSlot].VR_U[ch] = Double.Parse(getsep[i][j * 13 + 4]);
+                        Probe_Type[hubSlot].VT_D[ch] = Double.Parse(getsep[i][j * 13 + 5]);
+                        Probe_Type[hubSlot].VT_U[ch] = Double.Parse(getsep[i][j * 13 + 6]);
+                        Probe_Type[hubSlot].TR_D[ch] = Double.Parse(getsep[i][j * 13 + 7]);
+                        Probe_Type[hubSlot].TR_U[ch] = Double.Parse(getsep[i][j * 13 + 8]);
+                        Probe_Type[hubSlot].HR_D[ch] = Double.Parse(getsep[i][j * 13 + 9]);
+                        Probe_Type[hubSlot].HR_U[ch] = Double.Parse(getsep[i][j * 13 + 10]);
+                        Probe_Type[hubSlot].FirmVer[ch] = getsep[i][j * 13 + 12];
+                        Probe_Type[hubSlot].ModelName[ch] = getsep[i][j * 13 + 13];
+                        Probe_Type[hubSlot].CalibDate[ch] = getsep[i][j * 13 + 11];
 
                         // Velocity range code: 0 to 25 gives 0, 0 to 30 gives 1, 0 to 50 gives 2.
                         // Any other limits leave the previous code in place.
-                        if (Probe_Type[getxx].VR_D[pc50] == 0 && Probe_Type[getxx].VR_U[pc50] == 25)
+                        if (Probe_Type[hubSlot].VR_D[ch] == 0 && Probe_Type[hubSlot].VR_U[ch] == 25)
                         {
-                            Probe_Type[getxx].VRange[pc50] = 0;
+                            Probe_Type[hubSlot].VRange[ch] = 0;
                         }
-                        else if (Probe_Type[getxx].VR_D[pc50] == 0 && Probe_Type[getxx].VR_U[pc50] == 30)
+                        else if (Probe_Type[hubSlot].VR_D[ch] == 0 && Probe_Type[hubSlot].VR_U[ch] == 30)
                         {
-                            Probe_Type[getxx].VRange[pc50] = 1;
+                            Probe_Type[hubSlot].VRange[ch] = 1;
                         }
-                        else if (Probe_Type[getxx].VR_D[pc50] == 0 && Probe_Type[getxx].VR_U[pc50] == 50)
+                        else if (Probe_Type[hubSlot].VR_D[ch] == 0 && Probe_Type[hubSlot].VR_U[ch] == 50)
                         {
-                            Probe_Type[getxx].VRange[pc50] = 2;
+                            Probe_Type[hubSlot].VRange[ch] = 2;
                         }
 
                         // Temperature range code: 0 to 100 gives 0, 0 to 120 gives 1, 0 to 60
                         // gives 2. Any other limits leave the previous code in place.
-                        if (Probe_Type[getxx].TR_D[pc50] == 0 && Probe_Type[getxx].TR_U[pc50] == 100)
+                        if (Probe_Type[hubSlot].TR_D[ch] == 0 && Probe_Type[hubSlot].TR_U[ch] == 100)
                         {
-                            Probe_Type[getxx].TRange[pc50] = 0;
+                            Probe_Type[hubSlot].TRange[ch] = 0;
                         }
-                        else if (Probe_Type[getxx].TR_D[pc50] == 0 && Probe_Type[getxx].TR_U[pc50] == 120)
+                        else if (Probe_Type[hubSlot].TR_D[ch] == 0 && Probe_Type[hubSlot].TR_U[ch] == 120)
                         {
-                            Probe_Type[getxx].TRange[pc50] = 1;
+                            Probe_Type[hubSlot].TRange[ch] = 1;
                         }
-                        else if (Probe_Type[getxx].TR_D[pc50] == 0 && Probe_Type[getxx].TR_U[pc50] == 60)
+                        else if (Probe_Type[hubSlot].TR_D[ch] == 0 && Probe_Type[hubSlot].TR_U[ch] == 60)
                         {
-                            Probe_Type[getxx].TRange[pc50] = 2;
+                            Probe_Type[hubSlot].TRange[ch] = 2;
                         }
 
-                        Probe_Type[getxx].HRange[pc50] = 0;
+                        Probe_Type[hubSlot].HRange[ch] = 0;
 
                         // Lists the measured quantities by their nonzero upper limits. Example:
                         // velocity and temperature only gives "VT".
-                        Probe_Type[getxx].Type[pc50] = "";
-                        if (Probe_Type[getxx].VR_U[pc50] != 0)
+                        Probe_Type[hubSlot].Type[ch] = "";
+                        if (Probe_Type[hubSlot].VR_U[ch] != 0)
                         {
-                            Probe_Type[getxx].Type[pc50] += "V";
+                            Probe_Type[hubSlot].Type[ch] += "V";
                         }
-                        if (Probe_Type[getxx].TR_U[pc50] != 0)
+                        if (Probe_Type[hubSlot].TR_U[ch] != 0)
                         {
-                            Probe_Type[getxx].Type[pc50] += "T";
+                            Probe_Type[hubSlot].Type[ch] += "T";
                         }
-                        if (Probe_Type[getxx].HR_U[pc50] != 0)
+                        if (Probe_Type[hubSlot].HR_U[ch] != 0)
                         {
-                            Probe_Type[getxx].Type[pc50] += "H";
+                            Probe_Type[hubSlot].Type[ch] += "H";
                         }
 
                         // A probe with no velocity range is marked invalid with ID 99.
                         // LackDataAnalyzer skips slots with ID 99.
-                        if (Probe_Type[getxx].VR_U[pc50] == 0)
+                        if (Probe_Type[hubSlot].VR_U[ch] == 0)
                         {
-                            Probe_Type[getxx].Connection[pc50] = (Int32)attribution.Invalid;
-                            Probe_Type[getxx].ID[pc50] = 99;
-                            DataConfig.SaveBtnColor[getxx, pc50] = false;
+                            Probe_Type[hubSlot].Connection[ch] = (Int32)attribution.Invalid;
+                            Probe_Type[hubSlot].ID[ch] = 99;
+                            DataConfig.SaveBtnColor[hubSlot, ch] = false;
                         }
                         else
                         {
-                            Probe_Type[getxx].Connection[pc50] = (Int32)attribution.Miss;
+                            Probe_Type[hubSlot].Connection[ch] = (Int32)attribution.Miss;
                             proNum = true;
-                            DataConfig.SaveBtnColor[getxx, pc50] = true;
+                            DataConfig.SaveBtnColor[hubSlot, ch] = true;
                         }
                     }
                 }

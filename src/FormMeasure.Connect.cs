@@ -172,76 +172,76 @@ namespace MultiChannelAnemomaster
                         // The probe ID is 1-based in the data. Subtracting one gives the index
                         // into the per-probe arrays, so ID 1 writes element 0. A non-numeric field
                         // throws FormatException.
-                        int Type = int.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 1]) - 1;     //ProbeID
+                        int ch = int.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 1]) - 1;     //ProbeID
 
                         // The ID comes from the low five bits of the frame's first field, not from
                         // the slot number.
-                        Check_Probe[retProbe].ID[Type] = int.Parse(retData[i][0]) & 0x1F;
-                        Check_Probe[retProbe].SerialNo[Type] = retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 2];
+                        Check_Probe[retProbe].ID[ch] = int.Parse(retData[i][0]) & 0x1F;
+                        Check_Probe[retProbe].SerialNo[ch] = retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 2];
 
-                        if (Check_Probe[retProbe].SerialNo[Type] != "0")
-                            Check_Probe[retProbe].CH[Type] = int.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 1]);
+                        if (Check_Probe[retProbe].SerialNo[ch] != "0")
+                            Check_Probe[retProbe].CH[ch] = int.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 1]);
 
                         //Vmax,Vmin,Tmax,Tmin,Hrangeはdouble
-                        Check_Probe[retProbe].VR_D[Type] = double.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 3]);
-                        Check_Probe[retProbe].VR_U[Type] = double.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 4]);
-                        Check_Probe[retProbe].VT_D[Type] = double.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 5]);
-                        Check_Probe[retProbe].VT_U[Type] = double.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 6]);
-                        Check_Probe[retProbe].TR_D[Type] = double.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 7]);
-                        Check_Probe[retProbe].TR_U[Type] = double.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 8]);
-                        Check_Probe[retProbe].HR_D[Type] = double.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 9]);
-                        Check_Probe[retProbe].HR_U[Type] = double.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 10]);
-                        Check_Probe[retProbe].FirmVer[Type] = retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 12];
-                        Check_Probe[retProbe].ModelName[Type] = retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 13];
+                        Check_Probe[retProbe].VR_D[ch] = double.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 3]);
+                        Check_Probe[retProbe].VR_U[ch] = double.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 4]);
+                        Check_Probe[retProbe].VT_D[ch] = double.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 5]);
+                        Check_Probe[retProbe].VT_U[ch] = double.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 6]);
+                        Check_Probe[retProbe].TR_D[ch] = double.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 7]);
+                        Check_Probe[retProbe].TR_U[ch] = double.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 8]);
+                        Check_Probe[retProbe].HR_D[ch] = double.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 9]);
+                        Check_Probe[retProbe].HR_U[ch] = double.Parse(retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 10]);
+                        Check_Probe[retProbe].FirmVer[ch] = retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 12];
+                        Check_Probe[retProbe].ModelName[ch] = retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 13];
 
                         // Below, VRange is 0 for 0 to 25, 1 for 0 to 30 and 2 for 0 to 50. TRange
                         // is 0 for 0 to 100, 1 for 0 to 120 and 2 for 0 to 60. Any other limit
                         // pair leaves the previous code in place.
-                        Check_Probe[retProbe].CalibDate[Type] = retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 11];
+                        Check_Probe[retProbe].CalibDate[ch] = retData[i][(j * (int)DataConfig.ConnectCount.CASH_13) + 11];
 
                         //風速レンジ取得
-                        if (Check_Probe[retProbe].VR_D[Type] == 0 && Check_Probe[retProbe].VR_U[Type] == 25)
-                            Check_Probe[retProbe].VRange[Type] = 0;
-                        else if (Check_Probe[retProbe].VR_D[Type] == 0 && Check_Probe[retProbe].VR_U[Type] == 30)
-                            Check_Probe[retProbe].VRange[Type] = 1;
-                        else if (Check_Probe[retProbe].VR_D[Type] == 0 && Check_Probe[retProbe].VR_U[Type] == 50)
-                            Check_Probe[retProbe].VRange[Type] = 2;
+                        if (Check_Probe[retProbe].VR_D[ch] == 0 && Check_Probe[retProbe].VR_U[ch] == 25)
+                            Check_Probe[retProbe].VRange[ch] = 0;
+                        else if (Check_Probe[retProbe].VR_D[ch] == 0 && Check_Probe[retProbe].VR_U[ch] == 30)
+                            Check_Probe[retProbe].VRange[ch] = 1;
+                        else if (Check_Probe[retProbe].VR_D[ch] == 0 && Check_Probe[retProbe].VR_U[ch] == 50)
+                            Check_Probe[retProbe].VRange[ch] = 2;
 
                         //風温レンジ取得
-                        if (Check_Probe[retProbe].TR_D[Type] == 0 && Check_Probe[retProbe].TR_U[Type] == 100)
-                            Check_Probe[retProbe].TRange[Type] = 0;
-                        else if (Check_Probe[retProbe].TR_D[Type] == 0 && Check_Probe[retProbe].TR_U[Type] == 120)
-                            Check_Probe[retProbe].TRange[Type] = 1;
-                        else if (Check_Probe[retProbe].TR_D[Type] == 0 && Check_Probe[retProbe].TR_U[Type] == 60)
-                            Check_Probe[retProbe].TRange[Type] = 2;
+                        if (Check_Probe[retProbe].TR_D[ch] == 0 && Check_Probe[retProbe].TR_U[ch] == 100)
+                            Check_Probe[retProbe].TRange[ch] = 0;
+                        else if (Check_Probe[retProbe].TR_D[ch] == 0 && Check_Probe[retProbe].TR_U[ch] == 120)
+                            Check_Probe[retProbe].TRange[ch] = 1;
+                        else if (Check_Probe[retProbe].TR_D[ch] == 0 && Check_Probe[retProbe].TR_U[ch] == 60)
+                            Check_Probe[retProbe].TRange[ch] = 2;
 
                         //湿度レンジ取得
-                        Check_Probe[retProbe].HRange[Type] = 0;
+                        Check_Probe[retProbe].HRange[ch] = 0;
                         //Type検査文字作成
-                        Check_Probe[retProbe].Type[Type] = "";
+                        Check_Probe[retProbe].Type[ch] = "";
                         // The Type string lists, in fixed V, T, H order, each quantity with a
                         // nonzero upper limit. Example: "VT" for a probe whose HR_U is 0.
-                        if (Check_Probe[retProbe].VR_U[Type] != 0)
-                            Check_Probe[retProbe].Type[Type] += "V";
-                        if (Check_Probe[retProbe].TR_U[Type] != 0)
-                            Check_Probe[retProbe].Type[Type] += "T";
-                        if (Check_Probe[retProbe].HR_U[Type] != 0)
-                            Check_Probe[retProbe].Type[Type] += "H";
+                        if (Check_Probe[retProbe].VR_U[ch] != 0)
+                            Check_Probe[retProbe].Type[ch] += "V";
+                        if (Check_Probe[retProbe].TR_U[ch] != 0)
+                            Check_Probe[retProbe].Type[ch] += "T";
+                        if (Check_Probe[retProbe].HR_U[ch] != 0)
+                            Check_Probe[retProbe].Type[ch] += "H";
                         //違反検査 VRange=0（未接続）
-                        if (Check_Probe[retProbe].VR_U[Type] == 0)
+                        if (Check_Probe[retProbe].VR_U[ch] == 0)
                         {
                             // A zero airspeed upper limit marks the slot as unconnected. ID 99
                             // overwrites the ID read above.
-                            Check_Probe[retProbe].Connection[Type] = 2;
+                            Check_Probe[retProbe].Connection[ch] = 2;
 
-                            Check_Probe[retProbe].ID[Type] = 99;
+                            Check_Probe[retProbe].ID[ch] = 99;
                         }
                         else
                         {
                             // proNum is set true only here. Com_Open_Async clears it before
                             // requesting probe info, so it tells whether any probe with an
                             // airspeed range was seen.
-                            Check_Probe[retProbe].Connection[Type] = 0;
+                            Check_Probe[retProbe].Connection[ch] = 0;
                             proNum = true;
                         }
                     }

@@ -74,7 +74,6 @@ namespace MultiChannelAnemomaster
                 // sbList holds 1-based probe numbers, hence the -1 when indexing RecvData and the
                 // statistics arrays.
                 int[] sbList = SelectedButtonList(hub);     // 選択済みボタンリスト取得
-                int sbNum = SelectedButtonNum(sbList);      // 選択済みボタン数取得
                 if (tsm_NumberView.Checked)
                 {
                     // Any exception while filling, such as an out-of-range index, is caught and

@@ -97,7 +97,6 @@ namespace MultiChannelAnemomaster
         void CmbGraphChanged(object sender, EventArgs e)
         {
             int[] SelectNumList = SelectedButtonList(cmb_SelectionHUB.SelectedIndex);
-            int SelectedNum = SelectedButtonNum(SelectNumList);
 
             GPB_ViewReset();
             CRT_Make(SelectNumList);
@@ -504,7 +503,6 @@ namespace MultiChannelAnemomaster
             GPB_ViewReset();
 
             int[] SelectNumList = SelectedButtonList(HUBNum);
-            int SelectedNum2 = SelectedButtonNum(SelectNumList);
 
             CRT_Make(SelectNumList);
         }
@@ -518,7 +516,6 @@ namespace MultiChannelAnemomaster
             FormRange.ShowDialog();
             GPB_ViewReset();
             int[] SelectNumList = SelectedButtonList(cmb_SelectionHUB.SelectedIndex);
-            int SelectedNum = SelectedButtonNum(SelectNumList);
 
             CRT_Make(SelectNumList);
         }
@@ -984,7 +981,6 @@ namespace MultiChannelAnemomaster
         {
             GPB_ViewReset();
             int[] SelectNumList = SelectedButtonList(HUBNum);
-            int SelectedNum = SelectedButtonNum(SelectNumList);
             if (tsm_NumberView.Checked)
             {
                 DGV_Make();

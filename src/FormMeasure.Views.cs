@@ -342,8 +342,8 @@ namespace MultiChannelAnemomaster
             //選択されている送受器の取得
             int selectedIndex = cmb_SelectionHUB.SelectedIndex;
 
-            float GKesa_x = 0.0f, GKesa_y = 0.0f, vx = 0.0f, vl = 0.0f;
-            double cos, angle, GKeta_y;
+            float ux = 0.0f, uy = 0.0f, vx = 0.0f, vy = 0.0f;
+            double cos, angle, degrees;
             using (Graphics graph = Graphics.FromImage(pictureBox1.Image))
             {
                 for (int k = 0; k < DataConfig.MAX_BTNHUB_NUM; k++)
@@ -436,15 +436,15 @@ namespace MultiChannelAnemomaster
                                     //描画データ数が2点以上になったら連続的な線の描画を実行
                                     if (((idx + 1) > 2) && pen[1].Width >= 2)
                                     {
-                                        GKesa_x = pointList[t][idx].X - pointList[t][idx - 1].X;
-                                        GKesa_y = pointList[t][idx].Y - pointList[t][idx - 1].Y;
+                                        ux = pointList[t][idx].X - pointList[t][idx - 1].X;
+                                        uy = pointList[t][idx].Y - pointList[t][idx - 1].Y;
                                         vx = pointList[t][idx - 2].X - pointList[t][idx - 1].X;
-                                        vl = pointList[t][idx - 2].Y - pointList[t][idx - 1].Y;
+                                        vy = pointList[t][idx - 2].Y - pointList[t][idx - 1].Y;
                                         //グレっと値取得(ネットで見つけたがよくわかりません)
-                                        cos = (GKesa_x * vx + GKesa_y * vl) / Math.Sqrt((double)((GKesa_x * GKesa_x + GKesa_y * GKesa_y) * (vx * vx + vl * vl)));
+                                        cos = (ux * vx + uy * vy) / Math.Sqrt((double)((ux * ux + uy * uy) * (vx * vx + vy * vy)));
                                         angle = Math.Acos(cos);
-                                        GKeta_y = angle * 180 / Math.PI;
-                                        if (GKeta_y < 20)
+                                        degrees = angle * 180 / Math.PI;
+                                        if (degrees < 20)
                                         {
                                             if (pointList[t][idx - 1].Y < (SubframeLeftUpY + 12))
                                             {
@@ -537,22 +537,22 @@ namespace MultiChannelAnemomaster
                                     // These two vectors run from the previous point to the newest
                                     // point and back to the point before it. A small angle between
                                     // them means the line doubles back into a narrow spike.
-                                    GKesa_x = pointList[k][idx].X - pointList[k][idx - 1].X;
-                                    GKesa_y = pointList[k][idx].Y - pointList[k][idx - 1].Y;
+                                    ux = pointList[k][idx].X - pointList[k][idx - 1].X;
+                                    uy = pointList[k][idx].Y - pointList[k][idx - 1].Y;
                                     vx = pointList[k][idx - 2].X - pointList[k][idx - 1].X;
-                                    vl = pointList[k][idx - 2].Y - pointList[k][idx - 1].Y;
+                                    vy = pointList[k][idx - 2].Y - pointList[k][idx - 1].Y;
                                     //ぐレっと値取得(ネットで見つけたがよくわかりません)
-                                    cos = (GKesa_x * vx + GKesa_y * vl) / Math.Sqrt((double)((GKesa_x * GKesa_x + GKesa_y * GKesa_y) * (vx * vx + vl * vl)));
+                                    cos = (ux * vx + uy * vy) / Math.Sqrt((double)((ux * ux + uy * uy) * (vx * vx + vy * vy)));
                                     // For example, (0,100), (5,20) and (10,100) give vectors
                                     // (5,80) and (-5,80), so cos = 6375/6425 ≈ 0.992, about 7
                                     // degrees. If two points coincide, the root is zero, cos is
                                     // NaN and the comparison below is false, so nothing moves.
                                     angle = Math.Acos(cos);
-                                    GKeta_y = angle * 180 / Math.PI;
+                                    degrees = angle * 180 / Math.PI;
                                     // A spike tip within 12 px of the top or 8 px of the bottom is
                                     // moved 8 px inward. Only the drawn position changes, not the
                                     // stored reading.
-                                    if (GKeta_y < 20)
+                                    if (degrees < 20)
                                     {
                                         if (pointList[k][idx - 1].Y < (SubframeLeftUpY + 12))
                                         {
@@ -569,57 +569,53 @@ namespace MultiChannelAnemomaster
                     }
                     if (TableNum == 1)
                     {
-                        var vCryPd = new System.Drawing.PointF[2];
-                        var tCryPd = new System.Drawing.PointF[2];
-                        var hCryPd = new System.Drawing.PointF[2];
-
                         // In single-channel mode, lists 0, 1 and 2 hold speed, temperature and
                         // humidity. They are drawn with pens 1–3 and brushes 0–2 in that order.
-                        vCryPd = pointList[0].ToArray();
-                        tCryPd = pointList[1].ToArray();
-                        hCryPd = pointList[2].ToArray();
+                        var vPoints = pointList[0].ToArray();
+                        var tPoints = pointList[1].ToArray();
+                        var hPoints = pointList[2].ToArray();
 
                         if (ckb_V.Checked)
                         {
-                            if (vCryPd.Length != 0)
+                            if (vPoints.Length != 0)
                             {
                                 // DrawLines needs at least two points, so a single point is drawn
                                 // as a 2x2 filled square.
-                                if (vCryPd.Length == 1)
+                                if (vPoints.Length == 1)
                                 {
-                                    graph.FillRectangle(ChartPointBrush[0], vCryPd[0].X, vCryPd[0].Y, 2, 2);
+                                    graph.FillRectangle(ChartPointBrush[0], vPoints[0].X, vPoints[0].Y, 2, 2);
                                 }
                                 else
                                 {
-                                    graph.DrawLines(pen[1], vCryPd);
+                                    graph.DrawLines(pen[1], vPoints);
                                 }
                             }
                         }
                         if (ckb_T.Checked)
                         {
-                            if (tCryPd.Length != 0)
+                            if (tPoints.Length != 0)
                             {
-                                if (tCryPd.Length == 1)
+                                if (tPoints.Length == 1)
                                 {
-                                    graph.FillRectangle(ChartPointBrush[1], tCryPd[0].X, tCryPd[0].Y, 2, 2);
+                                    graph.FillRectangle(ChartPointBrush[1], tPoints[0].X, tPoints[0].Y, 2, 2);
                                 }
                                 else
                                 {
-                                    graph.DrawLines(pen[2], tCryPd);
+                                    graph.DrawLines(pen[2], tPoints);
                                 }
                             }
                         }
                         if (ckb_H.Checked)
                         {
-                            if (hCryPd.Length != 0)
+                            if (hPoints.Length != 0)
                             {
-                                if (hCryPd.Length == 1)
+                                if (hPoints.Length == 1)
                                 {
-                                    graph.FillRectangle(ChartPointBrush[2], hCryPd[0].X, hCryPd[0].Y, 2, 2);
+                                    graph.FillRectangle(ChartPointBrush[2], hPoints[0].X, hPoints[0].Y, 2, 2);
                                 }
                                 else
                                 {
-                                    graph.DrawLines(pen[3], hCryPd);
+                                    graph.DrawLines(pen[3], hPoints);
                                 }
                             }
                         }
@@ -628,19 +624,18 @@ namespace MultiChannelAnemomaster
                     {
                         // In multi-channel mode each channel k has its own list, drawn with brush
                         // k and pen k+1.
-                        var pryPd = new PointF[2];
-                        pryPd = pointList[k].ToArray();
+                        var points = pointList[k].ToArray();
 
-                        if (pryPd.Length != 0)
+                        if (points.Length != 0)
                         {
-                            if (pryPd.Length == 1)
+                            if (points.Length == 1)
                             {
 
-                                graph.FillRectangle(ChartPointBrush[k], pryPd[0].X, pryPd[0].Y, 2, 2);
+                                graph.FillRectangle(ChartPointBrush[k], points[0].X, points[0].Y, 2, 2);
                             }
                             else
                             {
-                                graph.DrawLines(pen[k + 1], pryPd);
+                                graph.DrawLines(pen[k + 1], points);
                             }
                         }
                     }

@@ -847,7 +847,6 @@ namespace MultiChannelAnemomaster
             GPB_ViewReset();
 
             int[] Btn_id = SelectedButtonList(cmb_SelectionHUB.SelectedIndex);
-            int SelectBtn_num = SelectedButtonNum(Btn_id);
 
             // At the reference size the ratios go back to 1 only after the frame has been scaled
             // back with the inverted values.

@@ -27,9 +27,7 @@ namespace MultiChannelAnemomaster
 
                 if (!isLocked)
                 {
-                    DialogResult panelResult;
-
-                    panelResult = MessageBox.Show(
+                    MessageBox.Show(
                         Properties.Resources.MSG_MULTI_START,
                         Properties.Resources.MSG_MULTI_START_TITLE,
                         MessageBoxButtons.OK,
