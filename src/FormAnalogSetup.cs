@@ -42,17 +42,17 @@ namespace MultiChannelAnemomaster
         /// Rows are indexed by the position selected in cmb_SelectionAnalog and columns by the
         /// output channel row, so MAX_BTNHUB_NUM must not exceed 12.
         /// </summary>
-        public int[,] HUBNum = new int[12, 12];
-        public int[,] ChaNum = new int[12, 12];
-        public int[,] VTHNum = new int[12, 12];
-        public int[,] ANA_IV = new int[12, 12];
-        public bool[,] Checked = new bool[12, 12];
-        public int[,] Ana_Range = new int[12, 12];
+        public int[,] HUBNum = new int[DataConfig.MAX_BTNHUB_NUM, DataConfig.MAX_BTNHUB_NUM];
+        public int[,] ChaNum = new int[DataConfig.MAX_BTNHUB_NUM, DataConfig.MAX_BTNHUB_NUM];
+        public int[,] VTHNum = new int[DataConfig.MAX_BTNHUB_NUM, DataConfig.MAX_BTNHUB_NUM];
+        public int[,] ANA_IV = new int[DataConfig.MAX_BTNHUB_NUM, DataConfig.MAX_BTNHUB_NUM];
+        public bool[,] Checked = new bool[DataConfig.MAX_BTNHUB_NUM, DataConfig.MAX_BTNHUB_NUM];
+        public int[,] Ana_Range = new int[DataConfig.MAX_BTNHUB_NUM, DataConfig.MAX_BTNHUB_NUM];
         public bool[] AnaFlg = (bool[])DataConfig.dc_AnaFlg.Clone();
 
-        private DataConfig.Dc_Probe[] Probe_Type = new DataConfig.Dc_Probe[12];
-        private DataConfig.Dc_Conn[] HUnit_Type = new DataConfig.Dc_Conn[12];
-        private DataConfig.Dc_Conn[] AUnit_Type = new DataConfig.Dc_Conn[12];
+        private DataConfig.Dc_Probe[] Probe_Type = new DataConfig.Dc_Probe[DataConfig.MAX_BTNHUB_NUM];
+        private DataConfig.Dc_Conn[] HUnit_Type = new DataConfig.Dc_Conn[DataConfig.MAX_BTNHUB_NUM];
+        private DataConfig.Dc_Conn[] AUnit_Type = new DataConfig.Dc_Conn[DataConfig.MAX_BTNHUB_NUM];
 
 
         public FormAnalogSetup()
@@ -186,12 +186,12 @@ namespace MultiChannelAnemomaster
                 {
                     // Hubs and probes with ID 99 are skipped, and so are probes with Connection 2.
                     // The channel list is rebuilt per hub in ChaNumChange once a hub is selected.
-                    if (HUnit_Type[j].ID != 99)
+                    if (HUnit_Type[j].ID != DataConfig.Normal_Msg_99)
                     {
                         cmb_HUBNum[i].Items.Add(HUBNumList[j]);
                         for (int k = 0; k < DataConfig.MAX_BTNHUB_NUM; k++)
                         {
-                            if (Probe_Type[j].ID[k] != 99)
+                            if (Probe_Type[j].ID[k] != DataConfig.Normal_Msg_99)
                             {
                                 if (Probe_Type[j].Connection[k] != 2) //＃A1-1056 
                                 {
@@ -281,7 +281,7 @@ namespace MultiChannelAnemomaster
             // not 99.
             for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
             {
-                if (AUnit_Type[j].ID != 99)
+                if (AUnit_Type[j].ID != DataConfig.Normal_Msg_99)
                 {
                     cmb_SelectionAnalog.Items.Add("ANALOG" + (j + 1).ToString("00"));
                 }
@@ -349,7 +349,7 @@ namespace MultiChannelAnemomaster
             Checked[cmb_SelectionAnalog.SelectedIndex, tabIndex] = chk.Checked;
             DomainUDEnabled(chk.Checked, tabIndex);
             //A1-1057 AnaのInputが１つもなければAnaFlg=No
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < DataConfig.MAX_BTNHUB_NUM; i++)
             {
                 if (Checked[cmb_SelectionAnalog.SelectedIndex,i] == false)
                 {
@@ -424,7 +424,7 @@ namespace MultiChannelAnemomaster
             if (idx < 0) return;
             for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
             {
-                if (Probe_Type[idx].ID[j] != 99)
+                if (Probe_Type[idx].ID[j] != DataConfig.Normal_Msg_99)
                 {
                     if (Probe_Type[idx].Connection[j] != 2) //＃A1-1056 
                     {

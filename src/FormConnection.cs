@@ -10,8 +10,8 @@ namespace MultiChannelAnemomaster
 
         #region Variable
 
-        private DataConfig.Dc_Probe[] Probe_Type = new DataConfig.Dc_Probe[12];
-        private DataConfig.Dc_Conn[] HUnit_Type = new DataConfig.Dc_Conn[12];
+        private DataConfig.Dc_Probe[] Probe_Type = new DataConfig.Dc_Probe[DataConfig.MAX_BTNHUB_NUM];
+        private DataConfig.Dc_Conn[] HUnit_Type = new DataConfig.Dc_Conn[DataConfig.MAX_BTNHUB_NUM];
 
         // プローブの接続状態
         private string[] ConnectionStateString = new string[3] { 
@@ -42,7 +42,7 @@ namespace MultiChannelAnemomaster
             cmb_SelectionHUB.Items.Clear();
             for (int index = 0; index < DataConfig.MAX_BTNHUB_NUM; index++)
             {
-                if (HUnit_Type[index].ID != 99)
+                if (HUnit_Type[index].ID != DataConfig.Normal_Msg_99)
                 {
                     cmb_SelectionHUB.Items.Add("HUB " + (index + 1).ToString("00"));
                 }

@@ -5,9 +5,9 @@ namespace MultiChannelAnemomaster
 {
     public class FormConnectionInfo : Form
     {   
-        private DataConfig.Dc_Probe[] Probe_Type = new DataConfig.Dc_Probe[12];  
-        private DataConfig.Dc_Conn[]  HUnit_Type = new DataConfig.Dc_Conn[ 12];
-        private DataConfig.Dc_Conn[]  AUnit_Type = new DataConfig.Dc_Conn[ 12];
+        private DataConfig.Dc_Probe[] Probe_Type = new DataConfig.Dc_Probe[DataConfig.MAX_BTNHUB_NUM];  
+        private DataConfig.Dc_Conn[]  HUnit_Type = new DataConfig.Dc_Conn[DataConfig.MAX_BTNHUB_NUM];
+        private DataConfig.Dc_Conn[]  AUnit_Type = new DataConfig.Dc_Conn[DataConfig.MAX_BTNHUB_NUM];
 
         /// <summary>
         /// The caller sets these before showing the form; the array reference is stored, not

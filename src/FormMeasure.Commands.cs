@@ -81,7 +81,7 @@ namespace MultiChannelAnemomaster
             {
                 // Slots with ID 99 are empty. Labels are 1-based and two digits, so slot 0 appears
                 // as "HUB 01".
-                if (HUnit_Type[i].ID != 99)
+                if (HUnit_Type[i].ID != DataConfig.Normal_Msg_99)
                 {
                     cmb_SelectionHUB.Items.Add("HUB " + (i + 1).ToString("00"));
                 }
@@ -364,7 +364,7 @@ namespace MultiChannelAnemomaster
                         if (Probe_Type[hubSlot].VR_U[ch] == 0)
                         {
                             Probe_Type[hubSlot].Connection[ch] = (Int32)attribution.Invalid;
-                            Probe_Type[hubSlot].ID[ch] = 99;
+                            Probe_Type[hubSlot].ID[ch] = DataConfig.Normal_Msg_99;
                             DataConfig.SaveBtnColor[hubSlot, ch] = false;
                         }
                         else
@@ -621,7 +621,7 @@ namespace MultiChannelAnemomaster
 
             // Returns the largest receive count among the first 12 slots, or 0 if none have
             // received.
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < DataConfig.MAX_BTNHUB_NUM; i++)
             {
                 if (buff < RecvCount[i])
                 {
@@ -911,7 +911,7 @@ namespace MultiChannelAnemomaster
 
                         for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                         {
-                            if (Probe_Type[gety].ID[j] != 99)
+                            if (Probe_Type[gety].ID[j] != DataConfig.Normal_Msg_99)
                             {
                                 // Each probe record in a measurement frame is 7 fields starting at
                                 // 1+7*j: channel, then velocity at +1, temperature at +3 and

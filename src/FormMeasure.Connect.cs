@@ -234,7 +234,7 @@ namespace MultiChannelAnemomaster
                             // overwrites the ID read above.
                             Check_Probe[retProbe].Connection[ch] = 2;
 
-                            Check_Probe[retProbe].ID[ch] = 99;
+                            Check_Probe[retProbe].ID[ch] = DataConfig.Normal_Msg_99;
                         }
                         else
                         {

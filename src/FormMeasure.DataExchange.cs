@@ -298,13 +298,13 @@ namespace MultiChannelAnemomaster
 
             // A hub whose ID is 99 adds no columns here, and is also skipped in the data rows so
             // both stay aligned.
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < DataConfig.MAX_BTNHUB_NUM; i++)
             {
-                if (HUnit_Type[i].ID == 99)
+                if (HUnit_Type[i].ID == DataConfig.Normal_Msg_99)
                     continue;
                 // Each of the 12 probes gets three columns (V, T, H), so its hub, serial, model,
                 // type, date and status repeat three times.
-                for (int j = 0; j < 12; j++)
+                for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                 {
                     for (int k = 0; k < 3; k++)
                     {
@@ -405,13 +405,13 @@ namespace MultiChannelAnemomaster
             {
                 // 計測時刻を格納
                 str = StartTime.AddSeconds((double)DataConfig.dc_SamplingInterval * (l + 1)).ToString(format);
-                for (int i = 0; i < 12; i++)
+                for (int i = 0; i < DataConfig.MAX_BTNHUB_NUM; i++)
                 {
-                    if (HUnit_Type[i].ID == 99)
+                    if (HUnit_Type[i].ID == DataConfig.Normal_Msg_99)
                     {
                         continue;
                     }
-                    for (int j = 0; j < 12; j++)
+                    for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                     {
                         // Every probe always gets three cells, V, T and H, with "----" for a
                         // missing quantity, so each sample row lines up with the three-column
@@ -487,11 +487,11 @@ namespace MultiChannelAnemomaster
             string h_ave = "hAve";
             string h_dev = "hDev";
 
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < DataConfig.MAX_BTNHUB_NUM; i++)
             {
-                if (HUnit_Type[i].ID == 99)
+                if (HUnit_Type[i].ID == DataConfig.Normal_Msg_99)
                     continue;
-                for (int j = 0; j < 12; j++)
+                for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                 {
                     HUB1 += ",";
                     SN1 += ",";

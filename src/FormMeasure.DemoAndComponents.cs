@@ -76,13 +76,13 @@ namespace MultiChannelAnemomaster
             Probe_TypeClear();
             for (int k = 0; k < HUnit_Type.Length; k++)
             {
-                if (HUnit_Type[k].ID == 99) continue;
+                if (HUnit_Type[k].ID == DataConfig.Normal_Msg_99) continue;
                 // Probe_Type is indexed by sorted position, so Probe_Type[k] describes the hub in
                 // HUnit_Type[k].
                 HUB_num = k;
                 int[,] connection_dp = new int[12, 4];
 
-                for (int i = 0; i < 12; i++)
+                for (int i = 0; i < DataConfig.MAX_BTNHUB_NUM; i++)
                 {
                     int port = i;
                     Probe_Type[HUB_num].ID[port] = HUnit_Type[k].ID;
@@ -144,7 +144,7 @@ namespace MultiChannelAnemomaster
             byte arrayCode = 0x48;
             for (int k = 0; k < MAX_BTNHUB_NUM; k++)
             {
-                if (HUnit_Type[k].ID == 99) continue;
+                if (HUnit_Type[k].ID == DataConfig.Normal_Msg_99) continue;
                 // The buffer is shared, so each hub must start a fresh frame.
                 dataBuf.Clear();
                 dataBuf.Add((byte)HUnit_Type[k].ID);

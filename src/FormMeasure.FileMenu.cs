@@ -129,10 +129,10 @@ namespace MultiChannelAnemomaster
         {
             Cursor = Cursors.WaitCursor;
 
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < DataConfig.MAX_BTNHUB_NUM; i++)
             {
                 RecvCount[i] = 0;
-                for (int j = 0; j < 12; j++)
+                for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                 {
                     for (int k = 0; k < 3; k++)
                         ErrBuffCount[i, j][k] = 0;
@@ -237,10 +237,10 @@ namespace MultiChannelAnemomaster
                     Probe_TypeClear();
                     Unit_TypeClear();
                     RecvDataClear();
-                    for (int i = 0; i < 12; i++)
+                    for (int i = 0; i < DataConfig.MAX_BTNHUB_NUM; i++)
                     {
                         RecvCount[i] = 0;
-                        for (int j = 0; j < 12; j++)
+                        for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                         {
                             for (int k = 0; k < 3; k++)
                                 ErrBuffCount[i, j][k] = 0;
@@ -387,9 +387,9 @@ namespace MultiChannelAnemomaster
                         {
                             // The per-channel arrays are sized to the number of rows read, and the
                             // statistics lists start empty.
-                            for (int hubref = 0; hubref < 12; hubref++)
+                            for (int hubref = 0; hubref < DataConfig.MAX_BTNHUB_NUM; hubref++)
                             {
-                                for (int chansw = 0; chansw < 12; chansw++)
+                                for (int chansw = 0; chansw < DataConfig.MAX_BTNHUB_NUM; chansw++)
                                 {
                                     VList[hubref, chansw] = new double[Numbering];
                                     TList[hubref, chansw] = new double[Numbering];
@@ -409,13 +409,13 @@ namespace MultiChannelAnemomaster
                                 }
                             }
 
-                            for (int i = 0; i < 12; i++)
+                            for (int i = 0; i < DataConfig.MAX_BTNHUB_NUM; i++)
                             {
                                 // Hubs whose ID is still 99 were never marked present by the
                                 // "Measurement Object" row, so they are skipped.
-                                if (HUnit_Type[i].ID != 99)
+                                if (HUnit_Type[i].ID != DataConfig.Normal_Msg_99)
                                 {
-                                    for (int j = 0; j < 12; j++)
+                                    for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                                     {
                                         // Connection 2 marks an absent probe. It has no data and
                                         // keeps status 2.
@@ -986,7 +986,7 @@ namespace MultiChannelAnemomaster
             }
             // Every hub's row counter and Numbering advance even when this row fails, so RecvCount
             // and Numbering always stay equal to the number of data rows read.
-            for (int hubref = 0; hubref < 12; hubref++)
+            for (int hubref = 0; hubref < DataConfig.MAX_BTNHUB_NUM; hubref++)
             {
                 RecvCount[hubref]++;
             }

@@ -109,7 +109,7 @@ namespace MultiChannelAnemomaster
                         {
                             // ID 99 marks an empty probe slot here and in every unit and probe
                             // table.
-                            if (Probe_Type[unit].ID[j] != 99)
+                            if (Probe_Type[unit].ID[j] != DataConfig.Normal_Msg_99)
                             {
 
                                 // RecvDataは行列配列化する、プローブの情報と合わせながら換算する
@@ -507,7 +507,7 @@ namespace MultiChannelAnemomaster
 
             for (int i = 0; i < AUnit_Type.Length; i++)
             {
-                if (AUnit_Type[i].ID != 99)
+                if (AUnit_Type[i].ID != DataConfig.Normal_Msg_99)
                 {
                     byte[] tmpData = new byte[0];
 
@@ -597,7 +597,7 @@ namespace MultiChannelAnemomaster
 
             for (int i = 0; i < AUnit_Type.Length; i++)
             {
-                if (AUnit_Type[i].ID != 99)
+                if (AUnit_Type[i].ID != DataConfig.Normal_Msg_99)
                 {
                     if (DataConfig.dc_AnaFlg[i])
                     {
@@ -698,7 +698,7 @@ namespace MultiChannelAnemomaster
 
             for (int i = 0; i < RecvCount.Length; i++)
             {
-                if (tRet > RecvCount[i] && HUnit_Type[i].ID != 99) tRet = RecvCount[i];
+                if (tRet > RecvCount[i] && HUnit_Type[i].ID != DataConfig.Normal_Msg_99) tRet = RecvCount[i];
             }
 
             return tRet;
@@ -859,35 +859,35 @@ namespace MultiChannelAnemomaster
         /// </summary>
         private void Check_UnitClear()
         {
-            for (int loop = 0; loop < 12; loop++)
+            for (int loop = 0; loop < DataConfig.MAX_BTNHUB_NUM; loop++)
             {
-                Check_HUnit[loop].ID = 99;
-                Check_AUnit[loop].ID = 99;
+                Check_HUnit[loop].ID = DataConfig.Normal_Msg_99;
+                Check_AUnit[loop].ID = DataConfig.Normal_Msg_99;
             }
             DataConfig.ComposiCheck.Clear();
         }
         private void Check_ProbeClear()
         {
-            for (int loop = 0; loop < 12; loop++)
+            for (int loop = 0; loop < DataConfig.MAX_BTNHUB_NUM; loop++)
             {
                 Check_Probe[loop].ID = new int[] { 99, 99, 99, 99, 99, 99, 99, 99, 99, 99, 99, 99 };
                 Check_Probe[loop].CH = new int[] { 99, 99, 99, 99, 99, 99, 99, 99, 99, 99, 99, 99 };
-                Check_Probe[loop].SerialNo = new string[12];
-                Check_Probe[loop].VR_D = new double[12];
-                Check_Probe[loop].VR_U = new double[12];
-                Check_Probe[loop].VRange = new int[12];
-                Check_Probe[loop].VT_D = new double[12];
-                Check_Probe[loop].VT_U = new double[12];
-                Check_Probe[loop].TR_D = new double[12];
-                Check_Probe[loop].TR_U = new double[12];
-                Check_Probe[loop].TRange = new int[12];
-                Check_Probe[loop].HR_D = new double[12];
-                Check_Probe[loop].HR_U = new double[12];
-                Check_Probe[loop].HRange = new int[12];
-                Check_Probe[loop].FirmVer = new string[12];
-                Check_Probe[loop].ModelName = new string[12];
-                Check_Probe[loop].CalibDate = new string[12];
-                Check_Probe[loop].Type = new string[12];
+                Check_Probe[loop].SerialNo = new string[DataConfig.MAX_BTNHUB_NUM];
+                Check_Probe[loop].VR_D = new double[DataConfig.MAX_BTNHUB_NUM];
+                Check_Probe[loop].VR_U = new double[DataConfig.MAX_BTNHUB_NUM];
+                Check_Probe[loop].VRange = new int[DataConfig.MAX_BTNHUB_NUM];
+                Check_Probe[loop].VT_D = new double[DataConfig.MAX_BTNHUB_NUM];
+                Check_Probe[loop].VT_U = new double[DataConfig.MAX_BTNHUB_NUM];
+                Check_Probe[loop].TR_D = new double[DataConfig.MAX_BTNHUB_NUM];
+                Check_Probe[loop].TR_U = new double[DataConfig.MAX_BTNHUB_NUM];
+                Check_Probe[loop].TRange = new int[DataConfig.MAX_BTNHUB_NUM];
+                Check_Probe[loop].HR_D = new double[DataConfig.MAX_BTNHUB_NUM];
+                Check_Probe[loop].HR_U = new double[DataConfig.MAX_BTNHUB_NUM];
+                Check_Probe[loop].HRange = new int[DataConfig.MAX_BTNHUB_NUM];
+                Check_Probe[loop].FirmVer = new string[DataConfig.MAX_BTNHUB_NUM];
+                Check_Probe[loop].ModelName = new string[DataConfig.MAX_BTNHUB_NUM];
+                Check_Probe[loop].CalibDate = new string[DataConfig.MAX_BTNHUB_NUM];
+                Check_Probe[loop].Type = new string[DataConfig.MAX_BTNHUB_NUM];
                 // Every probe slot starts at Connection 2 and with null strings. Null compares
                 // equal to null in Check_ProbeCompari.
                 Check_Probe[loop].Connection = new int[] { 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2 };
@@ -901,7 +901,7 @@ namespace MultiChannelAnemomaster
         /// </summary>
         private bool Check_UnitCompari()
         {
-            for (int loop = 0; loop < 12; loop++)
+            for (int loop = 0; loop < DataConfig.MAX_BTNHUB_NUM; loop++)
             {
                 if (Check_HUnit[loop].ID != HUnit_Type[loop].ID)
                 {
@@ -944,10 +944,10 @@ namespace MultiChannelAnemomaster
 
         private bool Check_ProbeCompari()
         {
-            for (int loopb = 0; loopb < 12; loopb++)
+            for (int loopb = 0; loopb < DataConfig.MAX_BTNHUB_NUM; loopb++)
             {
 
-                for (int loop = 0; loop < 12; loop++)
+                for (int loop = 0; loop < DataConfig.MAX_BTNHUB_NUM; loop++)
                 {
                     if (Check_Probe[loopb].ID[loop] != Probe_Type[loopb].ID[loop])
                     {
@@ -1040,7 +1040,7 @@ namespace MultiChannelAnemomaster
         private void Check_UnitReflec()
         {
             int tmpNum = 0;
-            for (int loop = 0; loop < 12; loop++)
+            for (int loop = 0; loop < DataConfig.MAX_BTNHUB_NUM; loop++)
             {
                 HUnit_Type[loop].ID = Check_HUnit[loop].ID;
                 HUnit_Type[loop].Type = Check_HUnit[loop].Type;
@@ -1052,7 +1052,7 @@ namespace MultiChannelAnemomaster
                 AUnit_Type[loop].SerialNo = Check_AUnit[loop].SerialNo;
                 AUnit_Type[loop].FWVer = Check_AUnit[loop].FWVer;
 
-                if (HUnit_Type[loop].ID != 99)
+                if (HUnit_Type[loop].ID != DataConfig.Normal_Msg_99)
                 {
                     tmpNum++;
                 }
@@ -1077,9 +1077,9 @@ namespace MultiChannelAnemomaster
         }
         private void Check_ProbeReflec()
         {
-            for (int loopb = 0; loopb < 12; loopb++)
+            for (int loopb = 0; loopb < DataConfig.MAX_BTNHUB_NUM; loopb++)
             {
-                for (int loop = 0; loop < 12; loop++)
+                for (int loop = 0; loop < DataConfig.MAX_BTNHUB_NUM; loop++)
                 {
 
                     Probe_Type[loopb].ID[loop] = Check_Probe[loopb].ID[loop];
@@ -1197,7 +1197,7 @@ namespace MultiChannelAnemomaster
             proNum = false;
             for (int loop = 0; loop < HUnit_Type.Length; loop++)
             {
-                if (HUnit_Type[loop].ID == 99)
+                if (HUnit_Type[loop].ID == DataConfig.Normal_Msg_99)
                 {
                     continue;
                 }

@@ -41,10 +41,10 @@ namespace MultiChannelAnemomaster
                 // Resets the per-hub receive counts and the first three error counters of every
                 // hub and channel pair before reconnecting. ErrBuffCount[i, j] must hold at least
                 // three entries.
-                for (int i = 0; i < 12; i++)
+                for (int i = 0; i < DataConfig.MAX_BTNHUB_NUM; i++)
                 {
                     RecvCount[i] = 0;
-                    for (int j = 0; j < 12; j++)
+                    for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                     {
                         for (int k = 0; k < 3; k++) ErrBuffCount[i, j][k] = 0;
                     }
@@ -276,10 +276,10 @@ namespace MultiChannelAnemomaster
                 AnalogSetting();
                 //測定条件の書き込み
                 FileWrite();
-                for (int i = 0; i < 12; i++)
+                for (int i = 0; i < DataConfig.MAX_BTNHUB_NUM; i++)
                 {
                     RecvCount[i] = 0;
-                    for (int j = 0; j < 12; j++)
+                    for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                     {
                         for (int k = 0; k < 3; k++) ErrBuffCount[i, j][k] = 0;
                     }

@@ -54,7 +54,7 @@ namespace MultiChannelAnemomaster
         private double[,][] VList = new double[DataConfig.MAX_BTNHUB_NUM, DataConfig.MAX_BTNHUB_NUM][];
         private double[,][] TList = new double[DataConfig.MAX_BTNHUB_NUM, DataConfig.MAX_BTNHUB_NUM][];
         private double[,][] HList = new double[DataConfig.MAX_BTNHUB_NUM, DataConfig.MAX_BTNHUB_NUM][];
-        private int[] RecvCount = new int[12];
+        private int[] RecvCount = new int[DataConfig.MAX_BTNHUB_NUM];
         private List<double>[,] CalcuVList = new List<double>[DataConfig.MAX_BTNHUB_NUM, DataConfig.MAX_BTNHUB_NUM];
         private List<double>[,] CalcuTList = new List<double>[DataConfig.MAX_BTNHUB_NUM, DataConfig.MAX_BTNHUB_NUM];
         private List<double>[,] CalcuHList = new List<double>[DataConfig.MAX_BTNHUB_NUM, DataConfig.MAX_BTNHUB_NUM];
@@ -85,13 +85,13 @@ namespace MultiChannelAnemomaster
         private RS485_Setting rS485_Setting = new RS485_Setting();
         List<byte[]> RcvData_List = new List<byte[]>();
 
-        DataConfig.Dc_Probe[] Probe_Type = new DataConfig.Dc_Probe[12];
-        DataConfig.Dc_Conn[] HUnit_Type = new DataConfig.Dc_Conn[12];
-        DataConfig.Dc_Conn[] AUnit_Type = new DataConfig.Dc_Conn[12];
+        DataConfig.Dc_Probe[] Probe_Type = new DataConfig.Dc_Probe[DataConfig.MAX_BTNHUB_NUM];
+        DataConfig.Dc_Conn[] HUnit_Type = new DataConfig.Dc_Conn[DataConfig.MAX_BTNHUB_NUM];
+        DataConfig.Dc_Conn[] AUnit_Type = new DataConfig.Dc_Conn[DataConfig.MAX_BTNHUB_NUM];
         List<byte[]> Check_List = new List<byte[]>();
-        DataConfig.Dc_Probe[] Check_Probe = new DataConfig.Dc_Probe[12];
-        DataConfig.Dc_Conn[] Check_HUnit = new DataConfig.Dc_Conn[12];
-        DataConfig.Dc_Conn[] Check_AUnit = new DataConfig.Dc_Conn[12];
+        DataConfig.Dc_Probe[] Check_Probe = new DataConfig.Dc_Probe[DataConfig.MAX_BTNHUB_NUM];
+        DataConfig.Dc_Conn[] Check_HUnit = new DataConfig.Dc_Conn[DataConfig.MAX_BTNHUB_NUM];
+        DataConfig.Dc_Conn[] Check_AUnit = new DataConfig.Dc_Conn[DataConfig.MAX_BTNHUB_NUM];
         Boolean ConCheckFlg = false;
 
         int HUBmaxNum = 0; // The max number of linked HUBs
@@ -625,32 +625,31 @@ namespace MultiChannelAnemomaster
 
         private void Probe_TypeClear()
         {
-            // The 12 hubs and channels are hard-coded, independent of DataConfig.MAX_BTNHUB_NUM.
             // Each hub gets fresh arrays, so code still holding the old arrays keeps the old
             // values.
-            for (int Hub_Num = 0; Hub_Num < 12; Hub_Num++)
+            for (int Hub_Num = 0; Hub_Num < DataConfig.MAX_BTNHUB_NUM; Hub_Num++)
             {
-                Probe_Type[Hub_Num].ID = new int[12] { 99, 99, 99, 99, 99, 99, 99, 99, 99, 99, 99, 99 };
-                Probe_Type[Hub_Num].CH = new int[12] { 99, 99, 99, 99, 99, 99, 99, 99, 99, 99, 99, 99 };
-                Probe_Type[Hub_Num].SerialNo = new string[12];
-                Probe_Type[Hub_Num].VR_D = new double[12];
-                Probe_Type[Hub_Num].VR_U = new double[12];
-                Probe_Type[Hub_Num].VRange = new int[12];
-                Probe_Type[Hub_Num].VT_D = new double[12];
-                Probe_Type[Hub_Num].VT_U = new double[12];
-                Probe_Type[Hub_Num].TR_D = new double[12];
-                Probe_Type[Hub_Num].TR_U = new double[12];
-                Probe_Type[Hub_Num].TRange = new int[12];
-                Probe_Type[Hub_Num].HR_D = new double[12];
-                Probe_Type[Hub_Num].HR_U = new double[12];
-                Probe_Type[Hub_Num].HRange = new int[12];
-                Probe_Type[Hub_Num].FirmVer = new string[12];
-                Probe_Type[Hub_Num].ModelName = new string[12];
-                Probe_Type[Hub_Num].CalibDate = new string[12];
-                Probe_Type[Hub_Num].Type = new string[12];
-                Probe_Type[Hub_Num].Connection = new int[12] { 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2 };
+                Probe_Type[Hub_Num].ID = new int[DataConfig.MAX_BTNHUB_NUM] { 99, 99, 99, 99, 99, 99, 99, 99, 99, 99, 99, 99 };
+                Probe_Type[Hub_Num].CH = new int[DataConfig.MAX_BTNHUB_NUM] { 99, 99, 99, 99, 99, 99, 99, 99, 99, 99, 99, 99 };
+                Probe_Type[Hub_Num].SerialNo = new string[DataConfig.MAX_BTNHUB_NUM];
+                Probe_Type[Hub_Num].VR_D = new double[DataConfig.MAX_BTNHUB_NUM];
+                Probe_Type[Hub_Num].VR_U = new double[DataConfig.MAX_BTNHUB_NUM];
+                Probe_Type[Hub_Num].VRange = new int[DataConfig.MAX_BTNHUB_NUM];
+                Probe_Type[Hub_Num].VT_D = new double[DataConfig.MAX_BTNHUB_NUM];
+                Probe_Type[Hub_Num].VT_U = new double[DataConfig.MAX_BTNHUB_NUM];
+                Probe_Type[Hub_Num].TR_D = new double[DataConfig.MAX_BTNHUB_NUM];
+                Probe_Type[Hub_Num].TR_U = new double[DataConfig.MAX_BTNHUB_NUM];
+                Probe_Type[Hub_Num].TRange = new int[DataConfig.MAX_BTNHUB_NUM];
+                Probe_Type[Hub_Num].HR_D = new double[DataConfig.MAX_BTNHUB_NUM];
+                Probe_Type[Hub_Num].HR_U = new double[DataConfig.MAX_BTNHUB_NUM];
+                Probe_Type[Hub_Num].HRange = new int[DataConfig.MAX_BTNHUB_NUM];
+                Probe_Type[Hub_Num].FirmVer = new string[DataConfig.MAX_BTNHUB_NUM];
+                Probe_Type[Hub_Num].ModelName = new string[DataConfig.MAX_BTNHUB_NUM];
+                Probe_Type[Hub_Num].CalibDate = new string[DataConfig.MAX_BTNHUB_NUM];
+                Probe_Type[Hub_Num].Type = new string[DataConfig.MAX_BTNHUB_NUM];
+                Probe_Type[Hub_Num].Connection = new int[DataConfig.MAX_BTNHUB_NUM] { 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2 };
 
-                for (int Ch_Num = 0; Ch_Num < 12; Ch_Num++)
+                for (int Ch_Num = 0; Ch_Num < DataConfig.MAX_BTNHUB_NUM; Ch_Num++)
                 {
                     DataConfig.SaveBtnColor[Hub_Num, Ch_Num] = false;
                 }
@@ -662,11 +661,11 @@ namespace MultiChannelAnemomaster
 
         private void Unit_TypeClear()
         {
-            for (int Hub_Num = 0; Hub_Num < 12; Hub_Num++)
+            for (int Hub_Num = 0; Hub_Num < DataConfig.MAX_BTNHUB_NUM; Hub_Num++)
             {
                 // 99 is the same fill value that Probe_TypeClear uses for probe IDs.
-                HUnit_Type[Hub_Num].ID = 99;
-                AUnit_Type[Hub_Num].ID = 99;
+                HUnit_Type[Hub_Num].ID = DataConfig.Normal_Msg_99;
+                AUnit_Type[Hub_Num].ID = DataConfig.Normal_Msg_99;
             }
             DataConfig.ComposiArray.Clear();
             DataConfig.WirelessFlg = 0;

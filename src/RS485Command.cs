@@ -460,28 +460,28 @@ namespace MultiChannelAnemomaster
                             }
                             Data_Format.Add((Data[251 + Send_Data_Cnt]).ToString());
                             Check_Data = new byte[4];
-                            for (int j = 0; j < 12; j++)
+                            for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                             {
                                 for (int k = 0; k < 4; k++)
                                     Check_Data[k] = Data[4 * j + k + 254 + Send_Data_Cnt];
                                 Data_Format.Add(BitConverter.ToSingle(Check_Data,0).ToString());
                             }
                             Check_Data = new byte[4];
-                            for (int j = 0; j < 12; j++)
+                            for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                             {
                                 for (int k = 0; k < 4; k++)
                                     Check_Data[k] = Data[4 * j + k + 302 + Send_Data_Cnt];
                                 Data_Format.Add(BitConverter.ToSingle(Check_Data, 0).ToString());
                             }
                             Check_Data = new byte[4];
-                            for (int j = 0; j < 12; j++)
+                            for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                             {
                                 for (int k = 0; k < 4; k++)
                                     Check_Data[k] = Data[4 * j + k + 350 + Send_Data_Cnt];
                                 Data_Format.Add(BitConverter.ToSingle(Check_Data, 0).ToString());
                             }
                             Check_Data = new byte[2];
-                            for (int j = 0; j < 12; j++)
+                            for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                             {
                                 for (int k = 0; k < 2; k++)
                                     Check_Data[k] = Data[2 * j + k + 398 + Send_Data_Cnt];
