@@ -972,7 +972,7 @@ namespace MultiChannelAnemomaster
 
                                 // y selects the quantity: 0 velocity, 1 temperature, 2 humidity.
                                 // Max, Min, Ave, Dev and ErrBuffCount use the same order.
-                                for (int y = 0; y < 3; y++)
+                                for (int y = 0; y < MEASUREMENT_KIND; y++)
                                 {
                                     if (RecvData[local_number][gety, vt_range_num][y] < 65531)
                                     {

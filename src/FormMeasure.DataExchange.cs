@@ -306,7 +306,7 @@ namespace MultiChannelAnemomaster
                 // type, date and status repeat three times.
                 for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                 {
-                    for (int k = 0; k < 3; k++)
+                    for (int k = 0; k < MEASUREMENT_KIND; k++)
                     {
                         // The comma is added before the value, so a Connection code other than 0,
                         // 1 or 2 leaves an empty cell without shifting later columns.

@@ -154,7 +154,7 @@ namespace MultiChannelAnemomaster
                 for (int j = 0; j < MAX_BTNHUB_NUM; j++)
                 {
                     dataBuf.Add((byte)(j + 1));
-                    for (int i = 0; i < 3; i++)
+                    for (int i = 0; i < MEASUREMENT_KIND; i++)
                     {
                         // The upper bound is exclusive, so the first value lies in 1..1499 and the
                         // other two in 1..149, all fitting in two bytes.

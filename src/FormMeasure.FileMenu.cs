@@ -134,7 +134,7 @@ namespace MultiChannelAnemomaster
                 RecvCount[i] = 0;
                 for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                 {
-                    for (int k = 0; k < 3; k++)
+                    for (int k = 0; k < MEASUREMENT_KIND; k++)
                         ErrBuffCount[i, j][k] = 0;
                 }
             }
@@ -242,7 +242,7 @@ namespace MultiChannelAnemomaster
                         RecvCount[i] = 0;
                         for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                         {
-                            for (int k = 0; k < 3; k++)
+                            for (int k = 0; k < MEASUREMENT_KIND; k++)
                                 ErrBuffCount[i, j][k] = 0;
                         }
                     }
@@ -421,7 +421,7 @@ namespace MultiChannelAnemomaster
                                         // keeps status 2.
                                         if (Probe_Type[i].Connection[j] != 2)
                                         {
-                                            for (int k = 0; k < 3; k++)
+                                            for (int k = 0; k < MEASUREMENT_KIND; k++)
                                             {
                                                 // Pass k reads quantity k (V, T, H) and then
                                                 // computes its statistics.

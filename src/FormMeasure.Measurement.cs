@@ -175,7 +175,7 @@ namespace MultiChannelAnemomaster
 
                                 // Here l = 0 is velocity, 1 is temperature and 2 is humidity. The
                                 // default branch handles 0.
-                                for (int l = 0; l < 3; l++)
+                                for (int l = 0; l < MEASUREMENT_KIND; l++)
                                 {
                                     holdV = RecvData[tmpnum][unit, ch][l];    // 配列の取り出し
 

@@ -46,7 +46,7 @@ namespace MultiChannelAnemomaster
                     RecvCount[i] = 0;
                     for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                     {
-                        for (int k = 0; k < 3; k++) ErrBuffCount[i, j][k] = 0;
+                        for (int k = 0; k < MEASUREMENT_KIND; k++) ErrBuffCount[i, j][k] = 0;
                     }
                 }
                 ComunicationFunc();
@@ -281,7 +281,7 @@ namespace MultiChannelAnemomaster
                     RecvCount[i] = 0;
                     for (int j = 0; j < DataConfig.MAX_BTNHUB_NUM; j++)
                     {
-                        for (int k = 0; k < 3; k++) ErrBuffCount[i, j][k] = 0;
+                        for (int k = 0; k < MEASUREMENT_KIND; k++) ErrBuffCount[i, j][k] = 0;
                     }
                 }
                 SendCount = 0;
@@ -652,7 +652,7 @@ namespace MultiChannelAnemomaster
                     // j counts only the quantities actually drawn, so each further scale sits 60
                     // px left of the previous one with no gaps for unchecked ones.
                     int j = 0;
-                    for (int i = 0; i < 3; i++)
+                    for (int i = 0; i < MEASUREMENT_KIND; i++)
                     {
                         if (i == 0 && ckb_V.Checked)
                         {
@@ -733,7 +733,7 @@ namespace MultiChannelAnemomaster
                 int num = 0;
                 if (TableNum == 1)
                 {
-                    for (int i = 0; i < 3; i++)
+                    for (int i = 0; i < MEASUREMENT_KIND; i++)
                     {
                         if (i == 0 && ckb_V.Checked)   //青
                         {

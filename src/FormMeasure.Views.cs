@@ -361,7 +361,7 @@ namespace MultiChannelAnemomaster
                     else DataCntMax = pointHDataList[selectedIndex, k].Count;
                     if (TableNum == 1)
                     {
-                        for (int t = 0; t < 3; t++)
+                        for (int t = 0; t < MEASUREMENT_KIND; t++)
                         {
                             if ((t == 0 && !ckb_V.Checked) || (t == 1 && (!ckb_T.Checked || Probe_Type[selectedIndex].Type[k].IndexOf("T") < 0)) || (t == 2 && (!ckb_H.Checked || Probe_Type[selectedIndex].Type[k].IndexOf("H") < 0)))
                             {

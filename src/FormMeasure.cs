@@ -42,8 +42,8 @@ namespace MultiChannelAnemomaster
         /// 65535 receive slots, each a DataConfig.MAX_BTNHUB_NUM square grid of MEASUREMENT_KIND
         /// values. The whole set is allocated here and again on every RecvDataClear.
         /// </summary>
-        private double[][,][] RecvData = new double[65535][,][];
-        private string[][,][] RecvDataByte = new string[65535][,][];
+        private double[][,][] RecvData = new double[SampleCntMax][,][];
+        private string[][,][] RecvDataByte = new string[SampleCntMax][,][];
         private int SendCount = 0;
         private int[,][] ErrBuffCount = new int[DataConfig.MAX_BTNHUB_NUM, DataConfig.MAX_BTNHUB_NUM][];
         private double[,][] Max = new double[DataConfig.MAX_BTNHUB_NUM, DataConfig.MAX_BTNHUB_NUM][];
@@ -117,7 +117,7 @@ namespace MultiChannelAnemomaster
         private bool upKeepFlg = false;
 
         private int Numbering = 0;
-        private List<int>[] RecvNumberList = new List<int>[65535];
+        private List<int>[] RecvNumberList = new List<int>[SampleCntMax];
         private List<int> LackNumberList = new List<int>();
         private List<int> LackCountList = new List<int>();
         int SkipNum = 0;
@@ -216,7 +216,7 @@ namespace MultiChannelAnemomaster
             {
                 for (int n = 0; n < DataConfig.MAX_BTNHUB_NUM; n++)
                 {
-                    ErrBuffCount[m, n] = new int[3];
+                    ErrBuffCount[m, n] = new int[MEASUREMENT_KIND];
 
                     DataConfig.dc_HUBNum[m, n] = 0;
                     DataConfig.dc_ChaNum[m, n] = 0;
